@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Button_Restart : MonoBehaviour {
+
+    void Start()
+    {
+        Screen.lockCursor = false;
+    }
+
+    public void activate()
+    {
+        Application.LoadLevel(Application.loadedLevel);
+    }
+}
