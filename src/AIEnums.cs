@@ -26,7 +26,8 @@ public enum States
     /// <summary>
     /// Total equals 17, the count of states listed before it.
     /// </summary>
-    Total
+    Total,
+    Not_Alerted
 }
 
 public enum TargetEnemies

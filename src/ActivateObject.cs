@@ -25,7 +25,7 @@ public class ActivateObject : MonoBehaviour {
 	public void DisplayActivateText()
 	{
 		GameObject guiText = GameObject.Find("GUI ActivateObject Text");
-		Text_ActivateObject text = guiText.GetComponent<Text_ActivateObject>();
+		NotificationText text = guiText.GetComponent<NotificationText>();
 		text.DisplayText(textToDisplay);
 	}
 

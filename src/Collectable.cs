@@ -35,10 +35,10 @@ public class Collectable : MonoBehaviour
 			}
 			else if (type == TypeOfCollectable.Mana)
 			{
-				if (col.gameObject.GetComponent<FirstPersonController>().stamina + amount <= col.gameObject.GetComponent<FirstPersonController>().MaxStamina)
-					col.gameObject.GetComponent<FirstPersonController>().stamina += amount;
+				if (col.gameObject.GetComponent<FirstPersonController>().RunStamina + amount <= col.gameObject.GetComponent<FirstPersonController>().MaxStamina)
+					col.gameObject.GetComponent<FirstPersonController>().RunStamina += amount;
 				else
-					col.gameObject.GetComponent<FirstPersonController>().stamina = col.gameObject.GetComponent<FirstPersonController>().MaxStamina;
+					col.gameObject.GetComponent<FirstPersonController>().RunStamina = col.gameObject.GetComponent<FirstPersonController>().MaxStamina;
 			}
 			else
 			{

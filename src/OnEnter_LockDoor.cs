@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class OnEnter_LockDoor : MonoBehaviour {
+public class OnEnter_LockDoor : TrapScript {
 	public List<GameObject> Door_ToBeLocked;
 	GameObject player;
 	HealthScript player_hs;
@@ -23,13 +23,18 @@ public class OnEnter_LockDoor : MonoBehaviour {
 	void Update () {
 		if(updateCheckHealth && player_hs.health <= 0 )
 		{
-			foreach (GameObject g in Door_ToBeLocked)
-			{
-				g.GetComponent<DoorScript>().ResultFour();
-			}
-			updateCheckHealth = false;
-			updateCheckCollision = true;
+			ReleaseLockdown();
 		}
+	}
+
+	public override void ReleaseLockdown()
+	{
+		foreach (GameObject g in Door_ToBeLocked)
+		{
+			g.GetComponent<DoorScript>().ResultFour();
+		}
+		updateCheckHealth = false;
+		updateCheckCollision = true;
 	}
 	void OnTriggerEnter(Collider col)
 	{

@@ -71,13 +71,13 @@ public class PlayerReflectScript : MonoBehaviour {
 			reflectvector = Quaternion.AngleAxis(30, Camera.main.transform.up) * reflectvector;
 			
 			Debug.DrawLine(player.transform.position, hit.point, Color.red);
-			// rayhitposition is written only on a hit; on a miss only the marker moves, to
-			// faketargetdistance ahead of the camera, and rayhitposition keeps the last hit point.
+			// On a hit the marker and rayhitposition go to the hit point; on a miss both go to
+			// faketargetdistance ahead of the camera.
 			playertarget.transform.position = rayhitposition = hit.point;
 		}
 		else
 		{
-			playertarget.transform.position = Camera.main.transform.position + faketargetdistance * Camera.main.transform.forward;
+			playertarget.transform.position = rayhitposition = Camera.main.transform.position + faketargetdistance * Camera.main.transform.forward;
 		}
 	}
 	

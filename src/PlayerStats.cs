@@ -70,11 +70,11 @@ public class PlayerStats : MonoBehaviour {
 	
 	public void AddShuriken(int amount)
 	{
-		// The cap is checked before adding, so the full amount is added whenever the count is
-		// below it: 4 plus 3 gives 7 with a cap of 5.
+		// Below the cap the amount is added and the count stops at the cap: 4 plus 3 gives 5
+		// with a cap of 5.
 		if(PlayerShurinken < PlayerShurinkenMax)
 		{
-			PlayerShurinken += amount;
+			PlayerShurinken = Mathf.Min(PlayerShurinken + amount, PlayerShurinkenMax);
 			UpdateshuGUI();
 		}
 		else

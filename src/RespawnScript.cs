@@ -1,6 +1,6 @@
 /*
  * Returns its object to a start point or a checkpoint. Start records the spawn position and
- * facing; Respawn uses them when ID is 0, and otherwise moves once to the matching SavePoint.
+ * facing; Respawn uses them when ID is 0, and otherwise moves to the matching SavePoint.
  */
 using UnityEngine;
 
@@ -70,11 +70,9 @@ public class RespawnScript : MonoBehaviour {
 			transform.forward = forward;
 		}
 	
-		else if(ID != 0 && !spawnatCP)
+		else
 		{
 			SpawnAtCheckPoint();
-			// Once spawnatCP is true, later calls with a nonzero ID leave the transform as it is;
-			// this class never clears the flag.
 			spawnatCP = true;
 		}
 	}

@@ -36,7 +36,8 @@ public enum BossStates
     /// <summary>
     /// Equals the number of states listed before it.
     /// </summary>
-    Total = 5
+    Total = 5,
+    Dead
 }
 #endregion
 

@@ -1,0 +1,44 @@
+// Helpers that play the game as a person would: start a level, click, press.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    public static void Start(string level)
+    {
+        Engine.Reset();
+        Debug.Lines.Clear();
+        UnityEngine.Random.InitState(1);
+        Levels.Register();
+        Engine.Load(Engine.Levels.FindIndex(l => l.Name == level));
+        Engine.Frame();
+    }
+
+    public static void Click(Vector3 at)
+    {
+        Input.mousePosition = at;
+        Engine.Frame();
+        Input.SetMouseButton(0, true);
+        Engine.Frame();
+        Input.SetMouseButton(0, false);
+        Engine.Frame();
+    }
+
+    public static void Press(KeyCode key)
+    {
+        Input.SetKey(key, true);
+        Engine.Frame();
+        Input.SetKey(key, false);
+        Engine.Frame();
+    }
+
+    public static void PressButton(string button)
+    {
+        Input.SetButton(button, true);
+        Engine.Frame();
+        Input.SetButton(button, false);
+        Engine.Frame();
+    }
+}
