@@ -6,13 +6,14 @@ using Xunit;
 
 public static class Play
 {
-    public static void Start(string level)
+    public static void Start(string level, System.Action extra = null)
     {
         Engine.Reset();
         Debug.Lines.Clear();
         UnityEngine.Random.InitState(1);
         Levels.Register();
         Engine.Load(Engine.Levels.FindIndex(l => l.Name == level));
+        if (extra != null) extra();
         Engine.Frame();
     }
 

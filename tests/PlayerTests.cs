@@ -1,0 +1,278 @@
+// Jobs 3, 4, 5, 7 and 19: the loading screen, both pause menus, movement and camera, slow time.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MovementTests
+{
+    static GameObject player;
+    static FirstPersonController Fpc { get { return player.GetComponent<FirstPersonController>(); } }
+
+    static void StartLevel()
+    {
+        Play.Start(Levels.Level);
+        player = GameObject.Find("Player");
+        Engine.Run(0.2f);
+    }
+
+    [Fact]
+    public void WalkingMovesThePlayerAndMouseXTurnsIt()
+    {
+        StartLevel();
+        Input.SetAxis("Vertical", 1f);
+        Engine.Run(1f);
+        Assert.True(Mathf.Abs(player.transform.position.z - (-4f + Fpc.WalkSpeed)) < 0.1f, player.transform.position.ToString());
+        Assert.True(Fpc.CharMove && Fpc.CharGrounded);
+        Input.SetAxis("Vertical", 0f);
+        Input.SetAxis("Mouse X", 3f);
+        Engine.Run(0.5f);
+        Assert.Equal(180f, player.transform.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void RunningSpendsStaminaUntilItRunsOutThenItRefills()
+    {
+        StartLevel();
+        Input.SetAxis("Vertical", 1f);
+        Input.SetButton("Run", true);
+        Engine.Run(1f);
+        Assert.True(Fpc.CharRun);
+        Assert.Equal(80f, Fpc.RunStamina, 0);
+        Engine.Run(5f);
+        Assert.True(Fpc.RunStamina < 1f, Fpc.RunStamina.ToString());
+        Input.SetButton("Run", false);
+        Engine.Run(1f);
+        Assert.Equal(10f, Fpc.RunStamina, 0);
+    }
+
+    [Fact]
+    public void JumpingLeavesTheGroundOnlyWhenGrounded()
+    {
+        StartLevel();
+        Play.PressButton("Jump");
+        Engine.Run(0.1f);
+        Assert.True(Fpc.CharJump);
+        float height = player.transform.position.y;
+        Assert.True(height > 1.3f);
+        Play.PressButton("Jump");
+        Engine.Run(0.1f);
+        Assert.True(player.transform.position.y < height + 0.5f);
+        Engine.Run(1.5f);
+        Assert.False(Fpc.CharJump);
+        Assert.Equal(1f, player.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void CrouchIsKeptUnderAnObstacle()
+    {
+        StartLevel();
+        Input.SetButton("Crouch", true);
+        Engine.Frame();
+        Assert.True(Fpc.CharCrouch);
+        Assert.Equal(1f, player.GetComponent<CharacterController>().height);
+        Fpc.crouchObstacle = true;
+        Input.SetButton("Crouch", false);
+        Engine.Run(0.2f);
+        Assert.True(Fpc.CharCrouch);
+        Fpc.crouchObstacle = false;
+        Engine.Frame();
+        Assert.False(Fpc.CharCrouch);
+        Assert.Equal(2f, player.GetComponent<CharacterController>().height);
+    }
+
+    [Fact]
+    public void AStoppedOrPausedPlayerNeitherMovesNorTurns()
+    {
+        StartLevel();
+        Fpc.StopPlayerMovement();
+        Input.SetAxis("Vertical", 1f);
+        Input.SetAxis("Mouse X", 3f);
+        Engine.Run(0.5f);
+        Assert.Equal(-4f, player.transform.position.z, 3);
+        Fpc.ResumePlayerMovement();
+        Input.SetAxis("Mouse X", 0f);
+        player.GetComponent<PlayerGUI>().PauseGame();
+        Quaternion camera = Camera.main.transform.rotation;
+        Input.SetAxis("Mouse Y", 3f);
+        Engine.Run(0.5f);
+        Assert.Equal(-4f, player.transform.position.z, 3);
+        Assert.True(camera == Camera.main.transform.rotation);
+        player.GetComponent<PlayerGUI>().UnPauseGame();
+        Engine.Run(0.5f);
+        Assert.True(player.transform.position.z > -3.9f);
+    }
+
+    [Fact]
+    public void ActivatePushesACrateInFront()
+    {
+        StartLevel();
+        GameObject crate = Levels.Make("Crate", new Vector3(5, 1, -2.5f));
+        crate.AddComponent<BoxCollider>();
+        crate.AddComponent<CrateScript>();
+        Engine.Frame();
+        Play.PressButton("Activate");
+        Engine.Run(2f);
+        Assert.True(Mathf.Abs(crate.transform.position.z + 1.5f) < 0.1f, crate.transform.position.ToString());
+        Assert.Equal(5f, crate.transform.position.x, 3);
+    }
+}
+
+public class PauseTests
+{
+    // A pause menu of screen buttons, each a GUITexture row under the screen's middle.
+    static GameObject GuiButton<T>(string name, GameObject parent, int row) where T : Component
+    {
+        GameObject g = Levels.Make(name, new Vector3(0.5f, 0.5f, 0), parent);
+        g.AddComponent<GUITexture>().pixelInset = new Rect(-50, -40 * row, 100, 30);
+        g.AddComponent<AudioSource>();
+        g.AddComponent<T>();
+        ButtonScriptGUI b = g.AddComponent<ButtonScriptGUI>();
+        b.OverSound = new AudioClip(name + " over");
+        b.ClickSound = new AudioClip(name + " click");
+        return g;
+    }
+
+    static Vector3 Row(int row) { return new Vector3(640, 360 - 40 * row + 10, 0); }
+
+    static GameObject BuildScreenMenu()
+    {
+        GameObject menu = null;
+        Play.Start(Levels.Level, () => menu = Levels.Make("PauseMenu", Vector3.zero));
+        GuiButton<Button_ResumeGame>("Resume", menu, 0);
+        GameObject saved = Levels.Make("SavedVariable", Vector3.zero);
+        saved.AddComponent<SavedVariableAcrossLevel>();
+        GameObject volText = Levels.Make("VolText", Vector3.zero, menu);
+        volText.AddComponent<GUIText>();
+        GuiButton<Button_VolControl>("VolPlus", menu, 1).GetComponent<Button_VolControl>().volText = volText;
+        Button_VolControl minus = GuiButton<Button_VolControl>("VolMinus", menu, 2).GetComponent<Button_VolControl>();
+        minus.volText = volText;
+        minus.myType = Button_VolControl.VolControl.minus;
+        GameObject sure = Levels.Make("AreYouSure", Vector3.zero);
+        GuiButton<Button_Yes>("Yes", sure, 4);
+        GuiButton<Button_No>("No", sure, 5).GetComponent<Button_No>().pageToHide = sure;
+        Button_Quit quit = GuiButton<Button_Quit>("Quit", menu, 3).GetComponent<Button_Quit>();
+        quit.ConfirmationPage = sure;
+        quit.CurrentPage = menu;
+        Engine.Run(0.1f);
+        sure.SetActive(false);
+        return menu;
+    }
+
+    static PlayerGUI Gui { get { return GameObject.Find("Player").GetComponent<PlayerGUI>(); } }
+
+    [Fact]
+    public void EscapePausesWithTheMenuAndResumeResumes()
+    {
+        GameObject menu = BuildScreenMenu();
+        Assert.False(menu.activeSelf);
+        Play.Press(KeyCode.Escape);
+        Assert.True(menu.activeSelf);
+        Assert.True(Gui.GetPauseGame());
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(AudioListener.pause);
+        Assert.NotEqual(1, Gui.GameState);
+        Play.Click(Row(0));
+        Assert.Contains("Resume click", AudioSource.Played);
+        Assert.False(menu.activeSelf);
+        Assert.False(Gui.GetPauseGame());
+        Assert.Equal(1, Gui.GameState);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void EscapeAgainResumes()
+    {
+        GameObject menu = BuildScreenMenu();
+        Play.Press(KeyCode.Escape);
+        Play.Press(KeyCode.Escape);
+        Assert.False(menu.activeSelf);
+        Assert.False(Gui.GetPauseGame());
+    }
+
+    [Fact]
+    public void VolumeButtonsStepWithinZeroAndHundredAndAreHeard()
+    {
+        BuildScreenMenu();
+        Play.Press(KeyCode.Escape);
+        Play.Click(Row(1));
+        Assert.Equal("100", GameObject.Find("VolText").guiText.text);
+        for (int i = 0; i < 3; i++) Play.Click(Row(2));
+        Assert.Equal("70", GameObject.Find("VolText").guiText.text);
+        Engine.Frame();
+        Assert.True(Mathf.Abs(AudioListener.volume - 0.7f) < 1e-4f, AudioListener.volume.ToString());
+        for (int i = 0; i < 9; i++) Play.Click(Row(2));
+        Assert.Equal("00", GameObject.Find("VolText").guiText.text);
+    }
+
+    [Fact]
+    public void QuitAsksNoGoesBackAndYesLoadsThePreviousLevel()
+    {
+        GameObject menu = BuildScreenMenu();
+        Play.Press(KeyCode.Escape);
+        Play.Click(Row(3));
+        GameObject sure = GameObject.Find("AreYouSure");
+        Assert.False(menu.activeSelf);
+        Play.Click(Row(5));
+        Assert.False(sure.activeSelf);
+        Assert.True(menu.activeSelf);
+        Play.Click(Row(3));
+        Play.Click(Row(4));
+        Assert.Equal(Levels.MainMenu, Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheLoadingScreenSurvivesTheLoadAndDrawsOnlyWhileLoading()
+    {
+        Play.Start(Levels.MainMenu);
+        LoadingScreen screen = Levels.Make("MissionSelectionLogic", Vector3.zero).AddComponent<LoadingScreen>();
+        screen.loadingTexture = new Texture2D("loading");
+        Engine.Frame();
+        GUI.Drawn.Clear();
+        Engine.Frame();
+        Assert.Empty(GUI.Drawn);
+        Application.LoadLevel(Levels.Level);
+        Engine.Frame();
+        Assert.Equal(new[] { "loading" }, GUI.Drawn);
+        Assert.Equal(Levels.Level, Application.loadedLevelName);
+        Assert.True(screen);
+        Engine.Frame();
+        Assert.False(screen.loading);
+        Assert.Single(GUI.Drawn);
+    }
+}
+
+public class SlowTimeTests
+{
+    [Fact]
+    public void SlowTimeSlowsWhileStaminaLastsThenTimeComesBack()
+    {
+        Play.Start(Levels.Level);
+        FirstPersonController fpc = GameObject.Find("Player").GetComponent<FirstPersonController>();
+        Input.SetButton("SlowTime", true);
+        Engine.Run(1f);
+        Assert.True(fpc.SlowTime);
+        Assert.Equal(0.1f, Time.timeScale, 3);
+        Assert.True(fpc.RunStamina < 80f);
+        Engine.Run(4f);
+        Assert.True(fpc.RunStamina < 1f);
+        Input.SetButton("SlowTime", false);
+        Engine.Run(1f);
+        Assert.False(fpc.SlowTime);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void AHitSlowsTimeBrieflyAndOnlyFromFullSpeed()
+    {
+        Play.Start(Levels.Level);
+        SlowTime slow = GameObject.Find("Player").GetComponent<SlowTime>();
+        slow.SetHitSlowTime();
+        Engine.Frame();
+        Assert.Equal(0.01f, Time.timeScale);
+        slow.SetHitSlowTime();
+        Assert.False(slow.slowHitTime);
+        slow.SetHitSlowTime();
+        Engine.Run(5f);
+        Assert.Equal(1f, Time.timeScale);
+    }
+}
