@@ -142,7 +142,16 @@ public static class Levels
         player.AddComponent<RespawnScript>();
         player.AddComponent<PlayerStats>();
         player.AddComponent<PlayerReflectScript>();
-        player.AddComponent<FirstPersonShooting>();
+        FirstPersonShooting shooting = player.AddComponent<FirstPersonShooting>();
+        shooting.test_prefab = Engine.Prefab("DeadBody");
+        shooting.test_prefab.AddComponent<Rigidbody>();
+        Make("DeadCamera", Vector3.zero, shooting.test_prefab).AddComponent<Camera>();
+        Engine.MakeAsset(shooting.test_prefab);
+        shooting.bullet_prefab = Engine.Prefab("Shuriken");
+        shooting.bullet_prefab.tag = "Bullet";
+        shooting.bullet_prefab.AddComponent<SphereCollider>().radius = 0.1f;
+        shooting.bullet_prefab.AddComponent<Rigidbody>();
+        shooting.bullet_prefab.AddComponent<StunGunBulletScript>();
 
         GameObject camera = Make("Main Camera", at + new Vector3(0, 0.6f, 0), player, "MainCamera");
         camera.AddComponent<Camera>();
