@@ -128,12 +128,13 @@ public static class Levels
         Hud<Text>("GUI ActivateObject Text", canvas).gameObject.AddComponent<NotificationText>();
         Hud<Text>("Timer Text", canvas).gameObject.AddComponent<TimerText>();
         foreach (string side in new[] { "Right", "Left", "Top", "Bottom" })
-            Hud<GUITexture>(side + " Indicator").gameObject.AddComponent<IndicatorLogic>();
+            Hud<GUITexture>(side + " Indicator").gameObject.AddComponent<IndicatorLogic>().time = 1f;
         Fade fade = Hud<GUITexture>("GUI Fade").gameObject.AddComponent<Fade>();
         fade.FadeSpeed = 2f;
         Make("Playertarget", Vector3.zero).AddComponent<MeshRenderer>();
 
         GameObject player = Make("Player", at, null, "Player");
+        player.layer = 8;
         player.AddComponent<CharacterController>();
         player.AddComponent<HealthScript>();
         player.AddComponent<PlayerGUI>();
@@ -163,6 +164,10 @@ public static class Levels
             h.AddComponent<PlayerAnimation>();
             Make("Trail", h.transform.position, h).AddComponent<TrailRenderer>();
         }
+        GameObject sword = Make("Sword", camera.transform.position + new Vector3(0, 0, 0.8f), GameObject.Find("NinjaRH"), "Sword");
+        sword.layer = 12; // a layer that the enemies' sight and the player's aim leave out
+        sword.AddComponent<BoxCollider>().isTrigger = true;
+        sword.AddComponent<SwordHit>();
         return player;
     }
 
@@ -187,15 +192,28 @@ public static class Levels
         return grid;
     }
 
-    // An enemy that walks between its two patrol points over the grid.
-    public static Patrol BuildPatroller(Vector3 at, Vector3 point1, Vector3 point2)
+    // An enemy with the parts that hits, stuns and deaths look for.
+    public static GameObject BuildEnemy(string name, Vector3 at, string tag)
     {
-        GameObject enemy = Make("Enemy", at, null, "EnemySwordman");
+        GameObject enemy = Make(name, at, null, tag);
         enemy.AddComponent<BoxCollider>().size = new Vector3(0.8f, 2f, 0.8f);
         enemy.AddComponent<Rigidbody>().isKinematic = true;
         enemy.AddComponent<Animator>();
-        enemy.AddComponent<EnemyAnimation>();
+        enemy.AddComponent<EnemyAnimation>().ragdoll_Prefab = Engine.Prefab(name + " Ragdoll");
         enemy.AddComponent<HealthScript>();
+        Make("Body", at, enemy).AddComponent<MeshRenderer>();
+        enemy.AddComponent<FindChildWithMesh>();
+        GameObject stars = Engine.Prefab("StunStars");
+        stars.AddComponent<MeshRenderer>();
+        stars.AddComponent<RotatingStarScript>();
+        enemy.AddComponent<StunnedScript>().stuntext = stars;
+        return enemy;
+    }
+
+    // An enemy that walks between its two patrol points over the grid.
+    public static Patrol BuildPatroller(Vector3 at, Vector3 point1, Vector3 point2)
+    {
+        GameObject enemy = BuildEnemy("Enemy", at, "EnemySwordman");
         enemy.AddComponent<PathFinder>();
         Make("PatrolPoint1", point1, enemy);
         Make("PatrolPoint2", point2, enemy);
@@ -213,7 +231,7 @@ public static class Levels
     {
         BuildGameMode();
         BuildPlayer(new Vector3(5, 1, -4));
-        BuildGrid(new Vector3(0, -0.6f, 0), 10);
+        BuildGrid(new Vector3(0, -0.6f, -6), 16);
         Wall(new Vector3(4, 0.5f, 5), new Vector3(1, 3, 1));
         GameObject coin = Make("Coin", new Vector3(5, 1, -1));
         coin.AddComponent<SphereCollider>().isTrigger = true;

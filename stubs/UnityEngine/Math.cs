@@ -128,7 +128,7 @@ namespace UnityEngine
             float angle = Mathf.Acos(Mathf.Clamp(Dot(a, b), -1f, 1f));
             if (angle <= maxRadiansDelta || angle < 1e-6f) return b * m;
             Vector3 axis = Cross(a, b);
-            if (axis.magnitude < 1e-6f) axis = Mathf.Abs(a.y) < 0.99f ? Cross(a, up) : Cross(a, right);
+            if (axis.magnitude < 1e-6f) axis = Mathf.Abs(a.y) < 0.99f ? up - a * a.y : right - a * a.x;
             Vector3 turned = Quaternion.AngleAxis(maxRadiansDelta * Mathf.Rad2Deg, axis) * a;
             return turned.normalized * m;
         }
