@@ -35,6 +35,12 @@ public static class Play
         Engine.Frame();
     }
 
+    // Sets a field that the scene file would set, private ones included.
+    public static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+    }
+
     public static void PressButton(string button)
     {
         Input.SetButton(button, true);

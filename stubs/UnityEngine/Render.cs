@@ -137,15 +137,14 @@ namespace UnityEngine
         public bool loop;
         public bool playOnAwake = true;
         public float startLifetime = 1f, startSize = 1f, startSpeed = 5f, emissionRate = 10f;
-        float playedAt = float.NaN;
+        float playedAt = Time.time;
         bool stopped;
-        float Started { get { return float.IsNaN(playedAt) ? (playedAt = Time.time) : playedAt; } }
         public void Play() { playedAt = Time.time; stopped = false; }
         public void Stop() { stopped = true; }
         public bool isPlaying { get { return IsAlive(); } }
-        public bool IsAlive() { return !stopped && (loop || Time.time - Started < duration); }
+        public bool IsAlive() { return !stopped && (loop || Time.time - playedAt < duration); }
         public bool IsAlive(bool withChildren) { return IsAlive(); }
-        internal override void OnCopied() { playedAt = float.NaN; stopped = false; }
+        internal override void OnCopied() { playedAt = Time.time; stopped = false; }
     }
 
     public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
