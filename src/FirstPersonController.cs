@@ -87,14 +87,16 @@ public class FirstPersonController : MonoBehaviour {
 		if (slow != null)
 			slow.SetSlowTime(SlowTime);
 
-		Vector3 move = Vector3.zero;
-		if (!stopped)
+		// A stopped player is held where it is, out of reach of gravity too, so the boss can carry it.
+		if (stopped)
 		{
-			transform.Rotate(0, Input.GetAxis("Mouse X") * MouseSensitivity, 0);
-			move = transform.right * Input.GetAxis("Horizontal") + transform.forward * Input.GetAxis("Vertical");
-			if (move.magnitude > 1.0f)
-				move.Normalize();
+			CharMove = CharRun = false;
+			return;
 		}
+		transform.Rotate(0, Input.GetAxis("Mouse X") * MouseSensitivity, 0);
+		Vector3 move = transform.right * Input.GetAxis("Horizontal") + transform.forward * Input.GetAxis("Vertical");
+		if (move.magnitude > 1.0f)
+			move.Normalize();
 		CharMove = move.magnitude > 0.0f;
 
 		CharCrouch = Input.GetButton("Crouch") || (CharCrouch && crouchObstacle);
@@ -106,7 +108,7 @@ public class FirstPersonController : MonoBehaviour {
 		else
 			RunStamina = Mathf.Min(RunStamina + StaminaRefill * CharacterDelta, MaxStamina);
 
-		if (CharGrounded && !stopped && Input.GetButtonDown("Jump"))
+		if (CharGrounded && Input.GetButtonDown("Jump"))
 		{
 			verticalSpeed = JumpSpeed;
 			CharJump = true;
@@ -122,8 +124,7 @@ public class FirstPersonController : MonoBehaviour {
 			CharJump = false;
 		}
 
-		if (!stopped)
-			ActivateInFront();
+		ActivateInFront();
 	}
 
 	// Pushes a crate in front, and shows and activates an ActivateObject in reach.

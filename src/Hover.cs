@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class Hover : MonoBehaviour {
 
-	public float amplitude = 0.25f;
+	public float amplitude = 0.1f;
 	public float speed = 2.0f;
 
 	private float ypos;

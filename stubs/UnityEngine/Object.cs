@@ -230,6 +230,7 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
+            if (p != null && p.IsChildOf(this)) return; // a transform cannot go under itself
             Vector3 pos = position, scl = lossyScale;
             Quaternion rot = rotation;
             if (parentT != null) parentT.children.Remove(this);
