@@ -9,13 +9,12 @@ public class PlayerGUI : MonoBehaviour {
 	public int GameState = 1;
 
 	private bool paused = false;
+	private bool menuShown = false;
 	private GameObject pauseMenu;
 
 	// Use this for initialization
 	void Start () {
 		pauseMenu = GameObject.Find("PauseMenu");
-		if (pauseMenu)
-			pauseMenu.SetActive(false);
 		UnPauseGame();
 	}
 
@@ -37,6 +36,7 @@ public class PlayerGUI : MonoBehaviour {
 	public void UnPauseGame()
 	{
 		paused = false;
+		menuShown = false;
 		GameState = 1;
 		Time.timeScale = 1.0f;
 		AudioListener.pause = false;
@@ -46,23 +46,29 @@ public class PlayerGUI : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (!Input.GetKeyDown(KeyCode.Escape) || !pauseMenu)
+		if (!pauseMenu)
 			return;
-		if (!paused)
+		PauseBGGUI bg = pauseMenu.GetComponentInChildren<PauseBGGUI>();
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			PauseGame();
-			pauseMenu.SetActive(true);
-			PauseBGGUI bg = pauseMenu.GetComponentInChildren<PauseBGGUI>();
-			if (bg != null)
-				bg.Appear();
+			if (!paused)
+			{
+				PauseGame();
+				menuShown = true;
+				pauseMenu.SetActive(true);
+				if (bg != null)
+					bg.Appear();
+			}
+			else if (menuShown)
+			{
+				UnPauseGame();
+				if (bg != null)
+					bg.Disappear();
+			}
 		}
-		else if (pauseMenu.activeSelf)
-		{
-			UnPauseGame();
-			PauseBGGUI bg = pauseMenu.GetComponentInChildren<PauseBGGUI>();
-			if (bg != null)
-				bg.Disappear();
+		// A menu of screen buttons shows only while paused; a menu of UI panels stays active and
+		// shows and hides its panels itself.
+		if (!paused && bg == null && pauseMenu.activeSelf)
 			pauseMenu.SetActive(false);
-		}
 	}
 }

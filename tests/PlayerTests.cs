@@ -276,3 +276,110 @@ public class SlowTimeTests
         Assert.Equal(1f, Time.timeScale);
     }
 }
+
+public class PausePanelTests
+{
+    static GameObject menu;
+
+    static T Panel<T>(string name) where T : Component
+    {
+        GameObject g = Levels.Make(name, Vector3.zero, menu);
+        g.AddComponent<Image>();
+        if (typeof(T) == typeof(PauseButtonsGUI)) g.AddComponent<Button>();
+        return g.AddComponent<T>();
+    }
+
+    // A pause menu of UI panels: its buttons, images and backgrounds, then the volume bar and the
+    // background that shows and hides them, wired as the scene wires its buttons.
+    static void Build()
+    {
+        menu = Levels.Make("PauseMenu", Vector3.zero);
+        foreach (string b in new[] { "ResumeButton", "RestartButton", "OptionsButton", "HelpButton", "ExitButton", "BackButton", "FullScreenButton", "YesButton", "NoButton" })
+            Panel<PauseButtonsGUI>(b).delayappear = 0.1f;
+        foreach (string i in new[] { "HowToPlay", "AreYouSure", "Volminus", "Volplus", "FullscreenImage", "VolumeImage" })
+            Panel<PauseImageGUI>(i);
+        foreach (string bg in new[] { "HelpBackground", "OptionsBackground", "ExitBackground" })
+            Panel<PauseBGsmallGUI>(bg);
+        GameObject bar = Levels.Make("VolumeControl", Vector3.zero, menu);
+        Slider slider = bar.AddComponent<Slider>();
+        Levels.Make("Fill", Vector3.zero, bar).AddComponent<Image>();
+        GUIVolume volume = bar.AddComponent<GUIVolume>();
+        slider.onValueChanged.AddListener(volume.UpdateVolume);
+        Panel<PauseBGGUI>("PauseBG");
+        Levels.Make("MissionSelectionLogic", Vector3.zero).AddComponent<LoadingScreen>();
+
+        PauseButtonsGUI yes = Find<PauseButtonsGUI>("YesButton");
+        Find<Button>("RestartButton").onClick.AddListener(yes.SetYesToRestartLevel);
+        Find<Button>("ExitButton").onClick.AddListener(yes.SetYesToMainMenu);
+        Find<Button>("YesButton").onClick.AddListener(yes.GoToCorrectPlace);
+        Find<Button>("FullScreenButton").onClick.AddListener(Find<PauseButtonsGUI>("FullScreenButton").FullScreenToggle);
+        Find<Button>("OptionsButton").onClick.AddListener(volume.Appear);
+    }
+
+    static T Find<T>(string name) { return GameObject.Find("PauseMenu/" + name).GetComponent<T>(); }
+    static float Fill(string name) { return Find<Image>(name).fillAmount; }
+
+    [Fact]
+    public void EscapeShowsTheBackgroundAndTheMainButtonsAndEscapeHidesThem()
+    {
+        Play.Start(Levels.Level, Build);
+        Engine.Run(0.2f);
+        Assert.Equal(0f, Fill("PauseBG"));
+        Play.Press(KeyCode.Escape);
+        Engine.Run(0.5f);
+        Assert.Equal(1f, Fill("PauseBG"), 1);
+        Assert.Equal(1f, Fill("ResumeButton"));
+        Assert.Equal(1f, Fill("ExitButton"));
+        Assert.Equal(0f, Fill("YesButton"));
+        Assert.True(Find<Button>("ResumeButton").interactable);
+        Assert.Equal(0f, Time.timeScale);
+        Play.Press(KeyCode.Escape);
+        Engine.Run(0.5f);
+        Assert.Equal(0f, Fill("PauseBG"));
+        Assert.Equal(0f, Fill("ResumeButton"));
+        Assert.False(Find<Button>("ResumeButton").interactable);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void YesAfterRestartReloadsTheLevelAndAfterExitGoesToTheMainMenu()
+    {
+        Play.Start(Levels.Level, Build);
+        Play.Press(KeyCode.Escape);
+        Find<Button>("YesButton").onClick.Invoke();
+        Engine.Frame();
+        Assert.True(GameObject.Find("Player").GetComponent<PlayerGUI>().GetPauseGame());
+        Find<Button>("RestartButton").onClick.Invoke();
+        Find<Button>("YesButton").onClick.Invoke();
+        Engine.Frame();
+        Assert.Equal(Levels.Level, Application.loadedLevelName);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Null(GameObject.Find("PauseMenu"));
+
+        Play.Start(Levels.Level, Build);
+        Play.Press(KeyCode.Escape);
+        Find<Button>("ExitButton").onClick.Invoke();
+        Find<Button>("YesButton").onClick.Invoke();
+        Engine.Frame();
+        Assert.Equal(Levels.MainMenu, Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheVolumeBarAppearsAndSetsTheVolumeAndFullScreenToggles()
+    {
+        Play.Start(Levels.Level, Build);
+        Play.Press(KeyCode.Escape);
+        Find<Button>("OptionsButton").onClick.Invoke();
+        Engine.Run(0.3f);
+        Assert.Equal(1f, GameObject.Find("PauseMenu/VolumeControl/Fill").GetComponent<Image>().color.a);
+        Assert.True(Find<Slider>("VolumeControl").interactable);
+        Find<Slider>("VolumeControl").value = 0.3f;
+        Assert.Equal(0.3f, AudioListener.volume);
+        Find<Button>("FullScreenButton").onClick.Invoke();
+        Assert.True(Screen.fullScreen);
+        Play.Press(KeyCode.Escape);
+        Engine.Run(0.3f);
+        Assert.True(GameObject.Find("PauseMenu/VolumeControl/Fill").GetComponent<Image>().color.a < 0.001f);
+        Assert.False(Find<Slider>("VolumeControl").interactable);
+    }
+}

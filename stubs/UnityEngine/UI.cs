@@ -52,7 +52,8 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        float fill = 1f;
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
     public class Selectable : Behaviour { public bool interactable = true; }
     public class ButtonClickedEvent
