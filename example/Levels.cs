@@ -154,9 +154,10 @@ public static class Levels
         shooting.bullet_prefab.AddComponent<Rigidbody>();
         shooting.bullet_prefab.AddComponent<StunGunBulletScript>();
 
-        GameObject camera = Make("Main Camera", at + new Vector3(0, 0.6f, 0), player, "MainCamera");
+        GameObject spot = Make("CameraSpot", at + new Vector3(0, 0.6f, 0), player);
+        GameObject camera = Make("Main Camera", spot.transform.position, player, "MainCamera");
         camera.AddComponent<Camera>();
-        camera.AddComponent<FPSCameraScript>().FPSCameraTransform = camera.transform;
+        camera.AddComponent<FPSCameraScript>().FPSCameraTransform = spot.transform;
         foreach (string hand in new[] { "NinjaRH", "NinjaLH" })
         {
             GameObject h = Make(hand, camera.transform.position, camera);
