@@ -36,6 +36,7 @@ public static class Fight
         patrol.bulletSpeed = 10f;
         patrol.bullet_prefab = Engine.Prefab("EnemyBullet");
         patrol.bullet_prefab.tag = "EnemyBullet";
+        patrol.bullet_prefab.layer = 9; // a layer that the enemies' sight leaves out
         patrol.bullet_prefab.AddComponent<SphereCollider>().radius = 0.1f;
         patrol.bullet_prefab.AddComponent<Rigidbody>();
         patrol.bullet_prefab.AddComponent<DamageOnCollide>();
@@ -284,6 +285,40 @@ public class EnemyCombatTests
         Assert.True(looked);
         Assert.False(enemy.GetComponent<DetectionScript>().alerted);
         Assert.Equal(States.Return_back, enemy.state);
+    }
+
+    [Fact]
+    public void AShieldBearerRaisesItsShieldAgainstAFrontAttackThenFightsOn()
+    {
+        Fight.Start();
+        Patrol shield = Fight.Gunner(new Vector3(5, 1, 2), 8f);
+        shield.tag = "Shield";
+        shield.EnemyType = EnemyTypes.ShieldEnemy_Ranged;
+        shield.startState = States.Not_Alerted;
+        shield.collider.isTrigger = true;
+        shield.gameObject.AddComponent<DestroyBulletsOnTriggerEnter>();
+        Engine.Run(0.2f);
+        Assert.Equal(States.Attack_Ranged, shield.state);
+        Play.PressButton("Fire2");
+        Assert.Equal(States.Shield_Self, shield.state);
+        Assert.False(shield.collider.isTrigger);
+        Assert.False(shield.GetComponent<DestroyBulletsOnTriggerEnter>().enabled);
+        Engine.Run(1.6f);
+        Assert.Equal(States.Attack_Ranged, shield.state);
+        Assert.True(shield.collider.isTrigger);
+        Assert.True(shield.GetComponent<DestroyBulletsOnTriggerEnter>().enabled);
+    }
+
+    [Fact]
+    public void AMeleeEnemyNextToThePlayerAttacks()
+    {
+        Fight.Start();
+        Patrol melee = Levels.BuildPatroller(new Vector3(5, 1, -2.5f), new Vector3(5, 1, -2.5f), new Vector3(5, 1, 5));
+        melee.gameObject.AddComponent<DetectionScript>();
+        Engine.Run(0.2f);
+        Assert.Equal(States.Attack_Melee, melee.state);
+        Assert.True(melee.GetComponent<EnemyAnimation>().enemyAttack);
+        Assert.True(Vector3.Angle(melee.transform.forward, Vector3.back) < 1f);
     }
 
     [Fact]

@@ -336,9 +336,10 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
-        public static float value { get { return (float)rng.NextDouble(); } }
+        public static float value { get { return Range(0f, 1f); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+        // Both ends can come out, as in the engine.
+        public static float Range(float min, float max) { return min + rng.Next(0, int.MaxValue) / (float)(int.MaxValue - 1) * (max - min); }
         public static Vector3 insideUnitSphere
         {
             get
