@@ -176,6 +176,21 @@ public class StarTests
     }
 
     [Fact]
+    public void ThrowsAimAtWhatTheCameraSeesAndAfterAMissAtTheMarker()
+    {
+        Fight.Start();
+        PlayerReflectScript aim = Fight.Player.GetComponent<PlayerReflectScript>();
+        GameObject wall = Levels.Wall(new Vector3(5, 1.6f, 0), new Vector3(3, 3, 1));
+        Engine.Frame();
+        Assert.Equal(new Vector3(5, 1.6f, -0.5f), aim.rayhitposition);
+        Object.Destroy(wall);
+        Engine.Run(0.1f);
+        Vector3 marker = GameObject.Find("Playertarget").transform.position;
+        Assert.True(marker.z > 0f);
+        Assert.Equal(marker, aim.rayhitposition);
+    }
+
+    [Fact]
     public void NoStarIsThrownWithoutStars()
     {
         Fight.Start();
