@@ -9,7 +9,6 @@ public static class Play
     public static void Start(string level, System.Action extra = null)
     {
         Engine.Reset();
-        Debug.Lines.Clear();
         UnityEngine.Random.InitState(1);
         Levels.Register();
         Engine.Load(Engine.Levels.FindIndex(l => l.Name == level));

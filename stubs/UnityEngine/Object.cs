@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public static void Destroy(Object o) { if (o) Scene.MarkDestroyed(o); }
         public static void Destroy(Object o, float t) { if (o) Scene.DestroyLater(o, t); }
-        public static void DestroyImmediate(Object o) { if (o) { Scene.MarkDestroyed(o); Scene.Sweep(); } }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject g = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
@@ -43,11 +42,6 @@ namespace UnityEngine
             return copy;
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject g in Scene.Live()) { T c = g.GetComponent<T>(); if (c) return c; }
-            return null;
-        }
     }
 
     public class GameObject : Object
@@ -82,7 +76,6 @@ namespace UnityEngine
             activeSelfFlag = value;
             if (value) Scene.AwakeAll(this);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -92,7 +85,6 @@ namespace UnityEngine
         public Light light { get { return GetComponent<Light>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(string className) { return AddComponent(Scene.FindType(className)); }
@@ -132,8 +124,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return transform.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
-        public void SendMessage(string method) { Scene.Send(this, method); }
-
         public static GameObject Find(string path)
         {
             string[] parts = path.Trim('/').Split('/');
@@ -156,7 +146,6 @@ namespace UnityEngine
             foreach (GameObject g in Scene.Live()) if (g.tag == tag && g.activeInHierarchy) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> found = new List<GameObject>();
@@ -179,7 +168,6 @@ namespace UnityEngine
         public Light light { get { return attached.light; } }
         public Camera camera { get { return attached.camera; } }
         public AudioSource audio { get { return attached.audio; } }
-        public ParticleSystem particleSystem { get { return attached.particleSystem; } }
         public T GetComponent<T>() { return attached.GetComponent<T>(); }
         public Component GetComponent(Type t) { return attached.GetComponent(t); }
         public Component GetComponent(string t) { return attached.GetComponent(t); }
@@ -193,8 +181,6 @@ namespace UnityEngine
                 if (t.gameObject.activeInHierarchy) { T c = t.gameObject.GetComponent<T>(); if (c != null && (object)c is Object && (Object)(object)c) return c; }
             return default(T);
         }
-        public bool CompareTag(string t) { return attached.tag == t; }
-        public void SendMessage(string method) { Scene.Send(attached, method); }
         internal virtual void OnCopied() { }
     }
 
@@ -221,7 +207,6 @@ namespace UnityEngine
             set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -253,7 +238,6 @@ namespace UnityEngine
             parentT.children.Remove(this);
             parentT.children.Insert(Math.Min(Math.Max(i, 0), parentT.children.Count), this);
         }
-        public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
         public Transform Find(string path)
         {
             Transform t = this;
@@ -266,7 +250,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -277,23 +260,10 @@ namespace UnityEngine
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
         public void Translate(Vector3 d) { position += rotation * d; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 d, Space space) { position += space == Space.World ? d : rotation * d; }
         public void Rotate(Vector3 euler) { localRot = localRot * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 euler, Space space)
-        {
-            if (space == Space.World) rotation = Quaternion.Euler(euler) * rotation; else Rotate(euler);
-        }
         public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
         public void LookAt(Vector3 target) { Vector3 d = target - position; if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d); }
         public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -322,8 +292,6 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
-
     public class Behaviour : Component
     {
         bool enabledFlag = true;
@@ -332,7 +300,6 @@ namespace UnityEngine
             get { return enabledFlag; }
             set { enabledFlag = value; }
         }
-        public bool isActiveAndEnabled { get { return enabledFlag && attached.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -353,13 +320,11 @@ namespace UnityEngine
             return c;
         }
         public void StopCoroutine(string methodName) { coroutines.RemoveAll(c => c.methodName == methodName); }
-        public void StopAllCoroutines() { coroutines.Clear(); }
         internal void ResumeCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray())
                 if (coroutines.Contains(c) && !c.routine.MoveNext()) coroutines.Remove(c);
         }
-        public static void print(object message) { Debug.Log(message); }
         internal override void OnCopied()
         {
             awoken = started = false;
@@ -381,7 +346,6 @@ namespace UnityEngine
         public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
     }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)]

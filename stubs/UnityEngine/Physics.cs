@@ -99,16 +99,13 @@ namespace UnityEngine
         }
     }
 
-    public class MeshCollider : BoxCollider { }
-
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     // Moves and rests on the top of the solid collider below it, or on the ground plane y = 0.
     public class CharacterController : CapsuleCollider
     {
-        public float slopeLimit = 45f, stepOffset = 0.3f;
+        public float stepOffset = 0.3f;
         public bool isGrounded { get; private set; }
-        public Vector3 velocity { get; private set; }
         public CharacterController() { center = new Vector3(0f, 0f, 0f); height = 2f; radius = 0.5f; }
 
         public CollisionFlags Move(Vector3 motion)
@@ -127,11 +124,8 @@ namespace UnityEngine
             }
             isGrounded = b.min.y <= ground + 1e-4f;
             if (isGrounded) transform.position += new Vector3(0f, ground - b.min.y, 0f);
-            float dt = Time.deltaTime;
-            velocity = dt > 0f ? (transform.position - start) / dt : Vector3.zero;
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime + Vector3.down * 0.1f); return isGrounded; }
     }
 
     public class Collider2D : Behaviour
@@ -151,16 +145,12 @@ namespace UnityEngine
     }
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public float mass = 1f;
         public bool isKinematic;
-        public bool useGravity = true;
-        public RigidbodyConstraints constraints;
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -171,20 +161,13 @@ namespace UnityEngine
             else velocity += force / mass * Time.fixedDeltaTime;
         }
         public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion q) { transform.rotation = q; }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
     }
-
-    public struct ContactPoint { public Vector3 point; public Vector3 normal; }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-        public ContactPoint[] contacts { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit
@@ -201,14 +184,11 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) { return origin + direction * d; }
     }
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~4;
         public const int AllLayers = ~0;
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static readonly HashSet<Tuple<Collider, Collider>> ignored = new HashSet<Tuple<Collider, Collider>>();
         static readonly HashSet<Tuple<Collider, Collider>> triggerPairs = new HashSet<Tuple<Collider, Collider>>();
         static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
@@ -262,8 +242,8 @@ namespace UnityEngine
                         messages.Add(() =>
                         {
                             if (!a || !b) return;
-                            Scene.Send(a.gameObject, "OnCollisionEnter", Hit(b, a));
-                            Scene.Send(b.gameObject, "OnCollisionEnter", Hit(a, b));
+                            Scene.Send(a.gameObject, "OnCollisionEnter", new Collision { collider = b });
+                            Scene.Send(b.gameObject, "OnCollisionEnter", new Collision { collider = a });
                         });
                     }
                 }
@@ -279,24 +259,7 @@ namespace UnityEngine
             foreach (Action m in messages) m();
         }
 
-        static Collision Hit(Collider other, Collider self)
-        {
-            Vector3 p = self.WorldBounds.center;
-            Bounds b = other.WorldBounds;
-            Vector3 closest = Vector3.Max(b.min, Vector3.Min(b.max, p));
-            Rigidbody ra = other.attachedRigidbody, rb = self.attachedRigidbody;
-            Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
-            return new Collision { collider = other, contacts = new[] { new ContactPoint { point = closest, normal = (p - closest).normalized } }, relativeVelocity = rel };
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, float.PositiveInfinity, AllLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, AllLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity, AllLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(origin, direction, out hit, maxDistance, AllLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity, AllLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, AllLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(origin, direction, out h, maxDistance, layerMask); }
         // The nearest hit of a live collider whose layer is in the mask, skipping one that holds the origin.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
         {
@@ -320,10 +283,9 @@ namespace UnityEngine
             return found;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+        public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
-            return AllColliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Overlap(c, position, radius)).ToArray();
+            return AllColliders().Where(c => Overlap(c, position, radius)).ToArray();
         }
         static bool Overlap(Collider c, Vector3 p, float r)
         {

@@ -36,14 +36,12 @@ namespace UnityEngine
         internal Material Copy() { return new Material(this); }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Vector2 mainTextureScale = new Vector2(1f, 1f);
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetColor(string n, Color c) { colors[n] = c; }
         public Color GetColor(string n) { Color c; return colors.TryGetValue(n, out c) ? c : Color.white; }
         public void SetFloat(string n, float f) { floats[n] = f; }
         public float GetFloat(string n) { float f; return floats.TryGetValue(n, out f) ? f : 0f; }
         public void SetTexture(string n, Texture t) { textures[n] = t; }
         public Texture GetTexture(string n) { Texture t; return textures.TryGetValue(n, out t) ? t : null; }
-        public bool HasProperty(string n) { return colors.ContainsKey(n) || floats.ContainsKey(n) || textures.ContainsKey(n); }
     }
 
     public class Renderer : Component
@@ -51,14 +49,11 @@ namespace UnityEngine
         public bool enabled = true;
         Material[] mats = { new Material(Shader.Find("Standard")) };
         public Material material { get { return mats[0]; } set { mats[0] = value; } }
-        public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
-        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
     public class TrailRenderer : Renderer { public float time = 1f; }
-    public class LineRenderer : Renderer { }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
@@ -69,7 +64,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
         public static Camera main
         {
             get
@@ -90,13 +84,8 @@ namespace UnityEngine
         }
     }
 
-    public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
-        public Color color = Color.white;
-        public float intensity = 1f;
-        public float range = 10f;
-        public LightType type = LightType.Point;
     }
 
     public class GUIElement : Behaviour { }
@@ -116,18 +105,14 @@ namespace UnityEngine
     public class GUIText : GUIElement
     {
         public string text = "";
-        public Color color = Color.white;
-        public int fontSize;
     }
 
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
     public static class GUI
     {
-        // What was drawn since the last call of Drawn(): each texture's name.
+        // What was drawn since the engine was reset: each texture's name.
         public static readonly List<string> Drawn = new List<string>();
-        public static Color color = Color.white;
         public static void DrawTexture(Rect position, Texture image, ScaleMode mode) { Drawn.Add(image == null ? "null" : image.name); }
-        public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
     }
 
     // Alive for its duration after Play, or from creation.
@@ -135,7 +120,6 @@ namespace UnityEngine
     {
         public float duration = 1f;
         public bool loop;
-        public bool playOnAwake = true;
         public float startLifetime = 1f, startSize = 1f, startSpeed = 5f, emissionRate = 10f;
         float playedAt = Time.time;
         bool stopped;
@@ -143,7 +127,6 @@ namespace UnityEngine
         public void Stop() { stopped = true; }
         public bool isPlaying { get { return IsAlive(); } }
         public bool IsAlive() { return !stopped && (loop || Time.time - playedAt < duration); }
-        public bool IsAlive(bool withChildren) { return IsAlive(); }
         internal override void OnCopied() { playedAt = Time.time; stopped = false; }
     }
 
@@ -154,7 +137,6 @@ namespace UnityEngine
         internal string state;
         public float normalizedTime { get; internal set; }
         public int nameHash { get { return Animator.StringToHash("Base Layer." + state); } }
-        public int shortNameHash { get { return Animator.StringToHash(state); } }
         public bool IsName(string n) { return n == state || n == "Base Layer." + state; }
     }
     public struct AnimatorTransitionInfo { public float normalizedTime { get; internal set; } }
@@ -164,7 +146,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public float speed = 1f;
         public AnimatorUpdateMode updateMode;
         public string State { get; private set; }
@@ -183,11 +164,7 @@ namespace UnityEngine
         }
         public void SetBool(string n, bool v) { bools[n] = v; }
         public bool GetBool(string n) { bool v; return bools.TryGetValue(n, out v) && v; }
-        public void SetFloat(string n, float v) { floats[n] = v; }
-        public float GetFloat(string n) { float v; return floats.TryGetValue(n, out v) ? v : 0f; }
-        public void SetTrigger(string n) { bools[n] = true; }
         public void Play(string state) { Advance(); State = state; stateTime = 0f; }
-        public void Play(string state, int layer, float normalizedTime) { Play(state); stateTime = normalizedTime; }
         void Advance()
         {
             float now = updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledTime : Time.time;

@@ -9,14 +9,11 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         static float frameDelta;
-        internal static float fixedOwed, levelStart;
+        internal static float fixedOwed;
         internal static bool inFixedStep;
         public static float time { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelStart; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
         public static float unscaledDeltaTime { get { return frameDelta; } }
         internal static void BeginFrame(float dt)
@@ -30,7 +27,7 @@ namespace UnityEngine
         {
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
-            frameDelta = fixedOwed = levelStart = 0f;
+            frameDelta = fixedOwed = 0f;
             time = fixedTime = unscaledTime = 0f;
             inFixedStep = false;
         }
@@ -78,13 +75,10 @@ namespace UnityEngine
         public static bool GetButtonUp(string name) { return Up("b:" + name); }
         public static bool GetKey(KeyCode key) { return now.Contains("k:" + key); }
         public static bool GetKeyDown(KeyCode key) { return Down("k:" + key); }
-        public static bool GetKeyUp(KeyCode key) { return Up("k:" + key); }
         public static bool GetMouseButton(int button) { return now.Contains("m:" + button); }
         public static bool GetMouseButtonDown(int button) { return Down("m:" + button); }
         public static bool GetMouseButtonUp(int button) { return Up("m:" + button); }
         public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
-        public static bool anyKey { get { return now.Count > 0; } }
         public static bool anyKeyDown
         {
             get { foreach (string id in now) if (!before.Contains(id)) return true; return false; }
@@ -96,15 +90,12 @@ namespace UnityEngine
         public static int width = 1280, height = 720;
         public static bool fullScreen;
         public static bool lockCursor;
-        public static bool showCursor = true;
-        internal static void Reset() { width = 1280; height = 720; fullScreen = false; lockCursor = false; showCursor = true; }
+        internal static void Reset() { width = 1280; height = 720; fullScreen = false; lockCursor = false; }
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
     public static class Cursor
     {
         public static bool visible = true;
-        public static CursorLockMode lockState;
     }
 
     public static class Application
@@ -114,7 +105,6 @@ namespace UnityEngine
         public static bool isLoadingLevel { get; internal set; }
         public static bool QuitRequested { get; private set; }
         internal static int pendingLevel;
-        public static int levelCount { get { return Engine.Levels.Count; } }
         public static void LoadLevel(int index)
         {
             if (index < 0 || index >= Engine.Levels.Count) { Debug.LogError("Level " + index + " is not in the build"); return; }
@@ -133,39 +123,30 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static readonly List<string> Lines = new List<string>();
         static void Write(string kind, object message)
         {
-            string line = kind + (message == null ? "Null" : message.ToString());
-            Lines.Add(line);
-            Console.WriteLine(line);
+            Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
         public static void Break() { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public class AudioClip : Object { public AudioClip(string name) { this.name = name; } }
 
     public class AudioSource : Behaviour
     {
-        // What was played: the clip's name ("null" for none) and where or by what.
+        // What was played: each clip's name ("null" for none).
         public static readonly List<string> Played = new List<string>();
         public AudioClip clip;
-        public float volume = 1f;
         public bool isPlaying;
         public bool ignoreListenerPause;
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Played.Add(clip == null ? "null" : clip.name); }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { PlayClipAtPoint(clip, position); }
         public void PlayOneShot(AudioClip c) { Played.Add(c == null ? "null" : c.name); }
-        public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
         public void Play() { isPlaying = true; Played.Add(clip == null ? "null" : clip.name); }
         public void Stop() { isPlaying = false; }
     }

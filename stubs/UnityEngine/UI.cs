@@ -4,16 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition;
-        public Vector2 sizeDelta;
-    }
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public class RectTransform : Transform { }
+
     public class Canvas : Behaviour
     {
         public Camera worldCamera;
-        public RenderMode renderMode;
         public float planeDistance = 100f;
     }
 }
@@ -47,7 +42,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
     public class Image : Graphic
     {
@@ -60,7 +54,6 @@ namespace UnityEngine.UI
     {
         readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action a) { listeners.Add(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
     }
     public class Button : Selectable { public ButtonClickedEvent onClick = new ButtonClickedEvent(); }
