@@ -79,13 +79,12 @@ public class FirstPersonController : MonoBehaviour {
 			CharMove = CharRun = false;
 			return;
 		}
-		CharacterDelta = SlowTime ? Time.unscaledDeltaTime : Time.deltaTime;
-		blockHeldTime = CharBlock ? blockHeldTime + CharacterDelta : 0.0f;
-
 		SlowTime = Input.GetButton("SlowTime") && RunStamina > 0.0f;
 		SlowTime slow = GetComponent<SlowTime>();
 		if (slow != null)
 			slow.SetSlowTime(SlowTime);
+		CharacterDelta = SlowTime ? Time.unscaledDeltaTime : Time.deltaTime;
+		blockHeldTime = CharBlock ? blockHeldTime + CharacterDelta : 0.0f;
 
 		// A stopped player is held where it is, out of reach of gravity too, so the boss can carry it.
 		if (stopped)

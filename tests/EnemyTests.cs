@@ -103,6 +103,26 @@ public class SwordTests
     }
 
     [Fact]
+    public void ABlockHeldPastItsLimitShakes()
+    {
+        Fight.Start();
+        FirstPersonController fpc = Fight.Player.GetComponent<FirstPersonController>();
+        PlayerAnimation hand = GameObject.Find("NinjaRH").GetComponent<PlayerAnimation>();
+        Input.SetButton("Fire1", true);
+        Engine.Run(1.5f);
+        Assert.True(fpc.isDeflect());
+        Assert.False(fpc.isMaxHoldTime());
+        Assert.False(hand.playerBlockShake);
+        Engine.Run(1f);
+        Assert.True(fpc.isMaxHoldTime());
+        Assert.True(hand.playerBlockShake);
+        Input.SetButton("Fire1", false);
+        Engine.Run(0.1f);
+        Assert.False(fpc.isDeflect());
+        Assert.False(fpc.isMaxHoldTime());
+    }
+
+    [Fact]
     public void ADestructibleTakesDamageAndBreaks()
     {
         Fight.Start();
