@@ -178,7 +178,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy) { T c = t.gameObject.GetComponent<T>(); if (c != null && (object)c is Object && (Object)(object)c) return c; }
+                if (t.gameObject.activeInHierarchy) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
             return default(T);
         }
         internal virtual void OnCopied() { }

@@ -50,6 +50,7 @@ namespace UnityEngine
         Material[] mats = { new Material(Shader.Find("Standard")) };
         public Material material { get { return mats[0]; } set { mats[0] = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
+        internal override void OnCopied() { mats = System.Array.ConvertAll(mats, m => m.Copy()); }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -145,7 +146,7 @@ namespace UnityEngine
     // nothing else changes it: the host plays a state to stand for the controller asset.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public float speed = 1f;
         public AnimatorUpdateMode updateMode;
         public string State { get; private set; }
@@ -177,6 +178,6 @@ namespace UnityEngine
             return new AnimatorStateInfo { state = State, normalizedTime = stateTime };
         }
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return new AnimatorTransitionInfo { normalizedTime = TransitionTime }; }
-        internal override void OnCopied() { lastUpdate = float.NaN; }
+        internal override void OnCopied() { lastUpdate = float.NaN; bools = new Dictionary<string, bool>(bools); }
     }
 }
