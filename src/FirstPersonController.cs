@@ -39,6 +39,9 @@ public class FirstPersonController : MonoBehaviour {
 	public bool crouchObstacle;
 
 	private CharacterController controller;
+	private PlayerGUI gui;
+	private HealthScript hs;
+	private SlowTime slow;
 	private float standHeight;
 	private float verticalSpeed;
 	private float blockHeldTime;
@@ -47,6 +50,9 @@ public class FirstPersonController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		controller = GetComponent<CharacterController>();
+		gui = GetComponent<PlayerGUI>();
+		hs = GetComponent<HealthScript>();
+		slow = GetComponent<SlowTime>();
 		standHeight = controller.height;
 	}
 
@@ -72,15 +78,12 @@ public class FirstPersonController : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		PlayerGUI gui = GetComponent<PlayerGUI>();
-		HealthScript hs = GetComponent<HealthScript>();
 		if ((gui != null && gui.GetPauseGame()) || (hs != null && hs.health <= 0))
 		{
 			CharMove = CharRun = false;
 			return;
 		}
 		SlowTime = Input.GetButton("SlowTime") && RunStamina > 0.0f;
-		SlowTime slow = GetComponent<SlowTime>();
 		if (slow != null)
 			slow.SetSlowTime(SlowTime);
 		CharacterDelta = SlowTime ? Time.unscaledDeltaTime : Time.deltaTime;

@@ -11,10 +11,13 @@ public class PlayerGUI : MonoBehaviour {
 	private bool paused = false;
 	private bool menuShown = false;
 	private GameObject pauseMenu;
+	private PauseBGGUI pauseBG;
 
 	// Use this for initialization
 	void Start () {
 		pauseMenu = GameObject.Find("PauseMenu");
+		if (pauseMenu)
+			pauseBG = pauseMenu.GetComponentInChildren<PauseBGGUI>();
 		UnPauseGame();
 	}
 
@@ -48,7 +51,6 @@ public class PlayerGUI : MonoBehaviour {
 	void Update () {
 		if (!pauseMenu)
 			return;
-		PauseBGGUI bg = pauseMenu.GetComponentInChildren<PauseBGGUI>();
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (!paused)
@@ -56,19 +58,19 @@ public class PlayerGUI : MonoBehaviour {
 				PauseGame();
 				menuShown = true;
 				pauseMenu.SetActive(true);
-				if (bg != null)
-					bg.Appear();
+				if (pauseBG != null)
+					pauseBG.Appear();
 			}
 			else if (menuShown)
 			{
 				UnPauseGame();
-				if (bg != null)
-					bg.Disappear();
+				if (pauseBG != null)
+					pauseBG.Disappear();
 			}
 		}
 		// A menu of screen buttons shows only while paused; a menu of UI panels stays active and
 		// shows and hides its panels itself.
-		if (!paused && bg == null && pauseMenu.activeSelf)
+		if (!paused && pauseBG == null && pauseMenu.activeSelf)
 			pauseMenu.SetActive(false);
 	}
 }

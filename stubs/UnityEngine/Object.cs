@@ -26,16 +26,15 @@ namespace UnityEngine
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object o) { if (o) Scene.MarkDestroyed(o); }
-        public static void Destroy(Object o, float t) { if (o) Scene.DestroyLater(o, t); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject g = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
             if (g) g.transform.root.gameObject.keptOnLoad = true;
         }
-        public static Object Instantiate(Object original) { return Scene.Copy(original, null); }
+        public static Object Instantiate(Object original) { return Scene.Copy(original); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object copy = Scene.Copy(original, null);
+            Object copy = Scene.Copy(original);
             Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
             t.position = position;
             t.rotation = rotation;
