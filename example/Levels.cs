@@ -158,7 +158,8 @@ public static class Levels
         GameObject camera = Make("Main Camera", spot.transform.position, player, "MainCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<FPSCameraScript>().FPSCameraTransform = spot.transform;
-        foreach (string hand in new[] { "NinjaRH", "NinjaLH" })
+        // The throwing hand comes first: FirstPersonShooting sets the throw on the first hand it finds.
+        foreach (string hand in new[] { "NinjaLH", "NinjaRH" })
         {
             GameObject h = Make(hand, camera.transform.position, camera);
             h.AddComponent<Animator>();
@@ -206,6 +207,9 @@ public static class Levels
         enemy.AddComponent<FindChildWithMesh>();
         GameObject stars = Engine.Prefab("StunStars");
         stars.AddComponent<MeshRenderer>();
+        for (int i = 0; i < 3; i++)
+            Make("Star", new Vector3(i - 1, 0, 0.5f), stars).AddComponent<MeshRenderer>().enabled = false;
+        Engine.MakeAsset(stars);
         stars.AddComponent<RotatingStarScript>();
         enemy.AddComponent<StunnedScript>().stuntext = stars;
         return enemy;

@@ -46,6 +46,9 @@ public class FirstPersonController : MonoBehaviour {
 	private float verticalSpeed;
 	private float blockHeldTime;
 	private bool stopped;
+	// Set when stamina runs out while the button is held; cleared when it is let go.
+	private bool runSpent;
+	private bool slowSpent;
 
 	// Use this for initialization
 	void Start () {
@@ -83,7 +86,8 @@ public class FirstPersonController : MonoBehaviour {
 			CharMove = CharRun = false;
 			return;
 		}
-		SlowTime = Input.GetButton("SlowTime") && RunStamina > 0.0f;
+		slowSpent = Input.GetButton("SlowTime") && (slowSpent || RunStamina <= 0.0f);
+		SlowTime = Input.GetButton("SlowTime") && !slowSpent;
 		if (slow != null)
 			slow.SetSlowTime(SlowTime);
 		CharacterDelta = SlowTime ? Time.unscaledDeltaTime : Time.deltaTime;
@@ -104,7 +108,8 @@ public class FirstPersonController : MonoBehaviour {
 		CharCrouch = Input.GetButton("Crouch") || (CharCrouch && crouchObstacle);
 		controller.height = CharCrouch ? standHeight / 2.0f : standHeight;
 
-		CharRun = CharMove && !CharCrouch && Input.GetButton("Run") && RunStamina > 0.0f;
+		runSpent = Input.GetButton("Run") && (runSpent || RunStamina <= 0.0f);
+		CharRun = CharMove && !CharCrouch && Input.GetButton("Run") && !runSpent;
 		if (CharRun || SlowTime)
 			RunStamina = Mathf.Max(RunStamina - (CharRun ? RunCost : 0.0f) * CharacterDelta - (SlowTime ? SlowTimeCost : 0.0f) * Time.unscaledDeltaTime, 0.0f);
 		else

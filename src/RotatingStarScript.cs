@@ -1,5 +1,6 @@
 /*
  * The stars that circle a stunned enemy: Enable shows them and spins them, Disable hides them.
+ * The stars are the renderers of the children; the object's own renderer is left to StunnedScript.
  */
 using UnityEngine;
 
@@ -12,13 +13,20 @@ public class RotatingStarScript : MonoBehaviour {
 	public void Enable()
 	{
 		spinning = true;
-		renderer.enabled = true;
+		ShowStars(true);
 	}
 
 	public void Disable()
 	{
 		spinning = false;
-		renderer.enabled = false;
+		ShowStars(false);
+	}
+
+	void ShowStars(bool show)
+	{
+		foreach (Renderer star in GetComponentsInChildren<Renderer>())
+			if (star != renderer)
+				star.enabled = show;
 	}
 
 	// Update is called once per frame

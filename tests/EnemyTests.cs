@@ -177,22 +177,37 @@ public class StarTests
         Fight.Start();
         GameObject enemy = Fight.Enemy("Enemy", new Vector3(5, 1.6f, 2), Vector3.back);
         Fight.Player.GetComponent<FirstPersonShooting>().bulletSpeed = 20f;
+        Animator throwingHand = GameObject.Find("NinjaLH").GetComponent<Animator>();
         Engine.Run(0.1f);
+        Renderer star = GameObject.Find("StunStars(Clone)/Star").renderer;
+        Assert.False(star.enabled);
         Play.PressButton("Fire3");
         Assert.Equal(4, Fight.Player.GetComponent<PlayerStats>().PlayerShurinken);
         Assert.False(GameObject.Find("ShurikenIcon5").GetComponent<UnityEngine.UI.Image>().enabled);
-        GameObject.Find("NinjaLH").GetComponent<Animator>().Play("Throw");
+        throwingHand.Play("Throw");
         Engine.Frame();
         Assert.NotNull(GameObject.Find("Shuriken(Clone)"));
         Engine.Run(0.5f);
         StunnedScript stun = enemy.GetComponent<StunnedScript>();
         Assert.True(stun.Stunned);
+        Assert.True(star.enabled);
         Assert.False(enemy.GetComponent<FindChildWithMesh>().enabled == false);
         Assert.Equal(1, GameObject.Find("GameMode").GetComponent<LevelLogic>().Stuns);
         Assert.Null(GameObject.Find("Shuriken(Clone)"));
         Engine.Run(1.5f);
         Assert.False(stun.Stunned);
+        Assert.False(star.enabled);
         Assert.True(enemy.GetComponent<HealthScript>().enabled);
+
+        throwingHand.Play("EndThrow");
+        Engine.Frame();
+        Play.PressButton("Fire3");
+        Assert.Equal(3, Fight.Player.GetComponent<PlayerStats>().PlayerShurinken);
+        throwingHand.Play("Throw");
+        Engine.Frame();
+        Assert.NotNull(GameObject.Find("Shuriken(Clone)"));
+        Engine.Run(0.5f);
+        Assert.Equal(2, GameObject.Find("GameMode").GetComponent<LevelLogic>().Stuns);
     }
 
     [Fact]
@@ -226,14 +241,16 @@ public class StarTests
         Fight.Start();
         GameObject stars = Object.Instantiate(Engine.Prefab("Stars"));
         stars.AddComponent<MeshRenderer>();
+        Renderer star = Levels.Make("Star", Vector3.zero, stars).AddComponent<MeshRenderer>();
         RotatingStarScript spin = stars.AddComponent<RotatingStarScript>();
         spin.Enable();
         Engine.Run(0.5f);
-        Assert.True(stars.renderer.enabled);
+        Assert.True(star.enabled);
         Assert.Equal(90f, stars.transform.eulerAngles.y, 0);
         spin.Disable();
         Engine.Run(0.5f);
-        Assert.False(stars.renderer.enabled);
+        Assert.False(star.enabled);
+        Assert.True(stars.renderer.enabled);
         Assert.Equal(90f, stars.transform.eulerAngles.y, 0);
     }
 }

@@ -38,11 +38,18 @@ public class MovementTests
         Engine.Run(1f);
         Assert.True(Fpc.CharRun);
         Assert.Equal(80f, Fpc.RunStamina, 0);
-        Engine.Run(5f);
-        Assert.True(Fpc.RunStamina < 1f, Fpc.RunStamina.ToString());
-        Input.SetButton("Run", false);
+        Engine.Run(4.5f);
+        Assert.False(Fpc.CharRun);
+        Assert.Equal(5f, Fpc.RunStamina, 0);
+        float z = player.transform.position.z;
         Engine.Run(1f);
-        Assert.Equal(10f, Fpc.RunStamina, 0);
+        Assert.Equal(Fpc.WalkSpeed, player.transform.position.z - z, 1);
+        Assert.Equal(15f, Fpc.RunStamina, 0);
+        Input.SetButton("Run", false);
+        Engine.Frame();
+        Input.SetButton("Run", true);
+        Engine.Frame();
+        Assert.True(Fpc.CharRun);
     }
 
     [Fact]
@@ -253,12 +260,15 @@ public class SlowTimeTests
         Assert.True(fpc.SlowTime);
         Assert.Equal(0.1f, Time.timeScale, 3);
         Assert.True(fpc.RunStamina < 80f);
-        Engine.Run(4f);
-        Assert.True(fpc.RunStamina < 1f);
-        Input.SetButton("SlowTime", false);
-        Engine.Run(1f);
+        Engine.Run(5f);
         Assert.False(fpc.SlowTime);
         Assert.Equal(1f, Time.timeScale);
+        Input.SetButton("SlowTime", false);
+        Engine.Frame();
+        Input.SetButton("SlowTime", true);
+        Engine.Frame();
+        Assert.True(fpc.SlowTime);
+        Input.SetButton("SlowTime", false);
     }
 
     [Fact]

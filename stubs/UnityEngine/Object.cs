@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -100,7 +100,6 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.attached = this;
-            c.name = name;
             components.Add(c);
             return c;
         }
@@ -157,6 +156,7 @@ namespace UnityEngine
     {
         internal GameObject attached;
         public GameObject gameObject { get { return attached; } }
+        public override string name { get { return attached.name; } set { attached.name = value; } }
         public Transform transform { get { return attached.transform; } }
         public string tag { get { return attached.tag; } set { attached.tag = value; } }
         public Rigidbody rigidbody { get { return attached.rigidbody; } }
