@@ -44,5 +44,11 @@ public class ActivateObject : MonoBehaviour {
 			//hacky turn off cos reset so the player is not updating.
 			activated = false;
 		}
+		if (affectedObject.GetComponent<AffectedBySwitch>() != null)
+		{
+			affectedObject.GetComponent<AffectedBySwitch>().activate();
+			//hacky turn off cos reset so the player is not updating.
+			activated = false;
+		}
 	}
 }

@@ -256,9 +256,7 @@ public class BossStateMachine : MonoBehaviour {
             return true;
         }
 
-        Vector3 direction = dest - target.transform.position;
-
-        target.transform.position += direction.normalized * 10 * Time.deltaTime;
+        target.transform.position = Vector3.MoveTowards(target.transform.position, dest, 10 * Time.deltaTime);
         if (target.name == "Boss")
             GetComponent<Hover>().UpdateYpos(target.transform.position.y);
         return false;

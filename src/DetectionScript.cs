@@ -44,7 +44,8 @@ public class DetectionScript : MonoBehaviour {
 	void Update () {
 		if (patrol.PlayerInSight())
 		{
-			if (!alerted || searching)
+			// Patrol's spawn delay can put an alerted enemy back to its start state: alert it again.
+			if (!alerted || searching || patrol.state == patrol.startState)
 				GoIntoAlertState();
 			lastSeen = player.transform.position;
 			return;

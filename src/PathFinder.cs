@@ -458,7 +458,7 @@ public class PathFinder : MonoBehaviour
 		foreach (Grid grid in theGrids.Grids)
 		{
 			int[] gridpos = grid.GetGridPosition(position);
-			if (gridpos[0] < 0 || gridpos[1] < 0)
+			if (gridpos[0] < 0 || gridpos[1] < 0 || gridpos[0] >= grid.Grid_X || gridpos[1] >= grid.Grid_Y)
 				continue;
 			Belong.Add (grid);
 		}

@@ -155,11 +155,12 @@ public class BossTests
     public void ThePlayersDeathStopsTheAttacksAndSendsTheBossBack()
     {
         BossStateMachine boss = Boss();
+        GameObject player = GameObject.Find("Player");
+        player.transform.position = new Vector3(1, 1, -2); // not a whole number of steps from the centre
         boss.state = BossStates.Pattern1;
         boss.GetComponent<BossLogic>().ResetAttack1Values();
         Input.SetAxis("Vertical", 1f);
         Engine.Run(1f);
-        GameObject player = GameObject.Find("Player");
         Assert.True(player.transform.position.x == 5f && player.transform.position.z == 3f);
         Assert.NotEmpty(boss.GetComponent<BossLogic>().BulletList);
         GameObject.Find("Player").GetComponent<HealthScript>().health = 0;

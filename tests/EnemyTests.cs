@@ -371,6 +371,8 @@ public class EnemyCombatTests
         Assert.Equal(States.Attack_Melee, melee.state);
         Assert.True(melee.GetComponent<EnemyAnimation>().enemyAttack);
         Assert.True(Vector3.Angle(melee.transform.forward, Vector3.back) < 1f);
+        Engine.Run(0.5f); // past Patrol's spawn delay, which puts it back to its start state
+        Assert.Equal(States.Attack_Melee, melee.state);
     }
 
     [Fact]

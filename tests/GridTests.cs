@@ -68,6 +68,20 @@ public class GridTests
     }
 
     [Fact]
+    public void APathOnTheSecondGridOfTwo()
+    {
+        PathFinder pf = WalledGrid();
+        Grid second = Levels.Make("Grid", new Vector3(12, -0.6f, 0)).AddComponent<Grid>();
+        second.toclone = Levels.GridCell();
+        second.Grid_X = second.Grid_Y = 5;
+        GameObject.Find("AllGrids").GetComponent<AllGrids>().Grids.Add(second);
+        Engine.Frame();
+        pf.BeginSearch(new Vector3(15, 0, 3), new Vector3(12, 0, 1));
+        Assert.True(pf.pathFound());
+        Assert.Equal(second, pf.grid);
+    }
+
+    [Fact]
     public void NoPathToAWallCellOrOffTheGrid()
     {
         PathFinder pf = WalledGrid();

@@ -61,6 +61,17 @@ public static class Pieces
         return see;
     }
 
+    // The player presses Activate at a switch just in front of it that switches the affected object.
+    public static void ActivateSwitchOf(GameObject affected)
+    {
+        Transform player = GameObject.Find("Player").transform;
+        GameObject button = Levels.Make("Switch", player.position + player.forward * 2.2f);
+        button.AddComponent<BoxCollider>();
+        button.AddComponent<ActivateObject>().affectedObject = affected;
+        Engine.Frame();
+        Play.PressButton("Activate");
+    }
+
     public static string Notice { get { return GameObject.Find("Notification Text").GetComponent<Text>().text; } }
 }
 
@@ -256,11 +267,11 @@ public class ActivatingTests
         zone.AddComponent<OnEnter_LockDoor>().Door_ToBeLocked = new List<GameObject> { door.gameObject };
         Engine.Run(0.2f);
         Input.SetAxis("Vertical", 1f);
-        Engine.Run(0.5f);
+        Engine.Run(0.6f);
         Input.SetAxis("Vertical", 0f);
         Assert.True(door.isLocked);
         Assert.False(GameObject.Find("Door/Leaf").GetComponent<Animator>().GetBool("Open"));
-        zone.GetComponent<AffectedBySwitch>().activate();
+        Pieces.ActivateSwitchOf(zone);
         Assert.False(door.isLocked);
 
         GameObject player = GameObject.Find("Player");
@@ -317,9 +328,10 @@ public class SwitchAndEventTests
         Engine.Run(1f);
         Assert.Equal(4f, platform.transform.position.x, 1);
         Assert.Equal(4f, GameObject.Find("Player").transform.position.x, 1);
-        platform.GetComponent<AffectedBySwitch>().activate();
+        Pieces.ActivateSwitchOf(platform.gameObject);
+        float x = platform.transform.position.x;
         Engine.Run(0.5f);
-        Assert.Equal(4f, platform.transform.position.x, 1);
+        Assert.Equal(x, platform.transform.position.x);
     }
 
     [Fact]
