@@ -32,6 +32,7 @@ public class DetectionScript : MonoBehaviour {
 		lastSeen = player.transform.position;
 		if (enemyAni != null)
 			enemyAni.enemyLook = false;
+		patrol.PreventSpawnCheck();
 		patrol.EnemyReact();
 	}
 
@@ -44,8 +45,7 @@ public class DetectionScript : MonoBehaviour {
 	void Update () {
 		if (patrol.PlayerInSight())
 		{
-			// Patrol's spawn delay can put an alerted enemy back to its start state: alert it again.
-			if (!alerted || searching || patrol.state == patrol.startState)
+			if (!alerted || searching)
 				GoIntoAlertState();
 			lastSeen = player.transform.position;
 			return;

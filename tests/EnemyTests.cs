@@ -359,6 +359,22 @@ public class EnemyCombatTests
         Assert.Equal(States.Attack_Ranged, shield.state);
         Assert.True(shield.collider.isTrigger);
         Assert.True(shield.GetComponent<DestroyBulletsOnTriggerEnter>().enabled);
+        Object.Destroy(shield.gameObject);
+        // A melee shield bearer that blocked while attacking attacks again once its shield is down.
+        Patrol melee = Fight.Gunner(new Vector3(5, 1.6f, -1), 8f);
+        melee.EnemyType = EnemyTypes.ShieldEnemy_Melee;
+        melee.startState = States.Not_Alerted;
+        melee.MoveSpeed = 300f;
+        melee.ChaseRange = 4f;
+        Engine.Run(0.6f);
+        Assert.Equal(States.Attack_Melee, melee.state);
+        Play.PressButton("Fire2");
+        Assert.Equal(States.Shield_Self, melee.state);
+        Engine.Run(0.1f);
+        Assert.False(melee.GetComponent<EnemyAnimation>().enemyAttack);
+        Engine.Run(1.5f);
+        Assert.Equal(States.Attack_Melee, melee.state);
+        Assert.True(melee.GetComponent<EnemyAnimation>().enemyAttack);
     }
 
     [Fact]
