@@ -387,7 +387,7 @@ public class EnemyCombatTests
         Assert.Equal(States.Attack_Melee, melee.state);
         Assert.True(melee.GetComponent<EnemyAnimation>().enemyAttack);
         Assert.True(Vector3.Angle(melee.transform.forward, Vector3.back) < 1f);
-        Engine.Run(0.5f); // past Patrol's spawn delay, which puts it back to its start state
+        Engine.Run(0.5f); // past Patrol's spawn delay, whose reset to the start state the alert turns off
         Assert.Equal(States.Attack_Melee, melee.state);
     }
 
