@@ -79,12 +79,13 @@ public class BossLogic : MonoBehaviour {
                 tmpPart.AddComponent<AutoDestroyParticleSys>();
                 Destroy(attack2.gameObject);
                 for (int i = 0; i < BulletList.Count; i++) {
-                    Destroy(BulletList[i].gameObject);
+                    Destroy(BulletList[i]);
                 }
             }
         }
 
         if (fireDelayTimer > 0) {
+            fireDelayTimer -= Time.deltaTime;
             if (fireDelayTimer <= 0) {
                 fireDelayTimer = 0;
             }

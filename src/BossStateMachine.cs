@@ -230,12 +230,12 @@ public class BossStateMachine : MonoBehaviour {
 	private void StopAttacks(){
 		if(state == BossStates.Pattern1){			
 			for(int i = 0; i < Boss.BulletList.Count; i++){
-				Destroy(Boss.BulletList[i].gameObject);
+				Destroy(Boss.BulletList[i]);
 			}
 		}else if(state == BossStates.Pattern2){			
 			Destroy(Boss.attack2);
 			for(int i = 0; i < Boss.BulletList.Count; i++){
-				Destroy(Boss.BulletList[i].gameObject);
+				Destroy(Boss.BulletList[i]);
 			}
 		}
         warningSphere.Reset();

@@ -141,28 +141,28 @@ public class ButtonScript : MonoBehaviour
         }
         else if (myType == TypeOfButton.MainMenu_Option)
         {
-            if (!script || (script && script.isMainMenu()))
+            if (script && script.isMainMenu())
             {
                 script.ChangePage(MainMenuScript.PageDisplay.Option);
             }
         }
         else if (myType == TypeOfButton.MainMenu_Credit)
         {
-            if (!script || (script && script.isMainMenu()))
+            if (script && script.isMainMenu())
             {
                 script.ChangePage(MainMenuScript.PageDisplay.Credit);
             }
         }
         else if (myType == TypeOfButton.MainMenu_HowToPlay)
         {
-            if (!script || (script && script.isMainMenu()))
+            if (script && script.isMainMenu())
             {
                 script.ChangePage(MainMenuScript.PageDisplay.HowToPlay);
             }
         }
         else if (myType == TypeOfButton.MainMenu_Quit)
         {
-            if (!script || (script && script.isMainMenu()))
+            if (script && script.isMainMenu())
             {
                 script.ChangePage(MainMenuScript.PageDisplay.Confirmation, MainMenuScript.Instruction.QuitToWindow);
             }

@@ -48,7 +48,8 @@ public class Collectable : MonoBehaviour
 			//Play audio for pickup.
 			AudioSource.PlayClipAtPoint(PickupSound, transform.position);
 			//Pop POP~ for Health
-			healthScroll.GetComponent<GUIPopUpAndDown>().StartToPop();
+			if (type == TypeOfCollectable.Health)
+				healthScroll.GetComponent<GUIPopUpAndDown>().StartToPop();
 			//Destroy the collectable.
 			Destroy (this.gameObject);
 		}

@@ -13,6 +13,7 @@ public class CrateScript : MonoBehaviour
 	{
 		originalPos = transform.position;
 		destination = originalPos;
+		beforePushPos = originalPos;
 	}
 
 
@@ -44,19 +45,19 @@ public class CrateScript : MonoBehaviour
 		Vector3 moveBy = Vector3.zero;
 		if (alongX)
 		{
-			if (dir.x > 0)
+			if (Vector3.Dot(dir, transform.right) > 0)
 				moveBy.x = 1f;
 			else
 				moveBy.x = -1f;
 		}
 		else
 		{
-			if (dir.z > 0)
+			if (Vector3.Dot(dir, transform.forward) > 0)
 				moveBy.z = 1f;
 			else
 				moveBy.z = -1f;
 		}
-		destination = transform.position + moveBy;
+		destination = transform.position + transform.TransformDirection(moveBy);
 	}
 	void ResetPosition()
 	{

@@ -22,7 +22,7 @@ public class CrouchObject : MonoBehaviour {
 	void OnTriggerExit(Collider col)
 	{		
 		Debug.Log (col.gameObject.tag);
-		if (col.gameObject.tag == "Player")
+		if (col.gameObject.tag == "Player" || (col.gameObject.tag == "ForwardCollider" && !collider.bounds.Intersects(FPC.collider.bounds)))
 		{
 			Debug.Log ("crouchObjExit");
 			FPC.crouchObstacle = false;

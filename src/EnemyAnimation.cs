@@ -86,6 +86,17 @@ public class EnemyAnimation : MonoBehaviour
             return;
         }
 
+        // A speed set by playSpeed lasts for its time, then the normal speed comes back.
+        if (SlowTimer > 0)
+        {
+            SlowTimer -= Time.deltaTime;
+            if (SlowTimer <= 0)
+            {
+                SlowTimer = 0;
+                anim.speed = 1;
+            }
+        }
+
         // pass when idle status
         if (checkIdleAnim())
         {
@@ -94,9 +105,9 @@ public class EnemyAnimation : MonoBehaviour
 
         if (gameObject.tag == "EnemySwordman")
         {
-            // A swing played backwards by playReverse can push the transition time below zero;
-            // this resets forward speed and jumps straight to AttackEnd.
-            if (anim.GetAnimatorTransitionInfo(0).normalizedTime < 0)
+            // A swing played backwards by playReverse runs its state's time below zero; this
+            // resets forward speed and jumps straight to AttackEnd.
+            if (anim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0)
             {
                 enemyReverse = false;
                 anim.speed = 1;

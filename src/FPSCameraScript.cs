@@ -213,6 +213,7 @@ public class FPSCameraScript : MonoBehaviour
                 //Tilt Left and Right
                 if (runningTiltLeft)
                 {
+                    runningTilt -= Time.deltaTime * leftRightSpeed;
                     if (runningTilt <= -runningTiltMax)//if hit max tilt value
                     {
                         runningTiltLeft = false;
@@ -220,6 +221,7 @@ public class FPSCameraScript : MonoBehaviour
                 }
                 else
                 {
+                    runningTilt += Time.deltaTime * leftRightSpeed;
                     if (runningTilt >= runningTiltMax)//if hit max tilt value
                     {
                         runningTiltLeft = true;

@@ -22,8 +22,8 @@ public class GUIVolume : MonoBehaviour {
 	GameObject SMS_obj;
 	SaveManagerScript SMS;
 	
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization; Awake, as the pause background may hide the bar in its Start
+	void Awake () {
 		Show = false;
 		Done = false;
 		
@@ -36,6 +36,7 @@ public class GUIVolume : MonoBehaviour {
 	public void Appear()
 	{
 		Show = true;
+		Done = false;
 		delaytimer = delayappear;
 		myslider.interactable = true;
 		

@@ -51,6 +51,8 @@ public class Grid : MonoBehaviour
 	public void UpdateGridCollisionMap(Vector3 pos)
 	{
 		pos -= GridBeginPos;
+		pos.x += 0.5f; //the same cell as GetGridPosition gives
+		pos.z += 0.5f;
 		int xindex = (int)(pos.x / Grid_X_size);
 		int zindex = (int)(pos.z / Grid_Y_size);
 		

@@ -51,13 +51,13 @@ public class MovingPlatform : MonoBehaviour {
 			//check furthest
 			Vector3 curPosition = transform.position;
 			if (!OneDirection){
-				if (Vector3.Max(curPosition,maxPos) == curPosition)
+				if (curPosition == maxPos)
 				{
 					targetPos = minPos;
 					//reverse
 					velocity *= -1.0f;
 					dir *= -1f;
-				}else if (Vector3.Min (curPosition, minPos) == curPosition)
+				}else if (curPosition == minPos)
 				{
 					targetPos = maxPos;
 					//reverse

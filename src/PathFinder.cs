@@ -147,7 +147,7 @@ public class PathFinder : MonoBehaviour
 				Debug.Log ("Found");
 				int fpr = destX; int fpc = destY;
 				path.Clear();
-				while(true)
+				while(fpr != currX || fpc != currY)
 				{
 					path.Add (grid.GetVecPosition(fpr,fpc, this.transform.position.y + 5.0f));
 					
@@ -203,7 +203,7 @@ public class PathFinder : MonoBehaviour
 			{
 				int fpr = destX; int fpc = destY;
 				path.Clear();
-				while(true)
+				while(fpr != currX || fpc != currY)
 				{
 					path.Add (grid.GetVecPosition(fpr,fpc, this.transform.position.y + 5.0f));
 					
@@ -277,6 +277,10 @@ public class PathFinder : MonoBehaviour
 		if (gr >= grid.Grid_X || gc >= grid.Grid_Y || gr < 0 || gc < 0)
 		{
 			return; //Invalid Search
+		}
+		if (cr >= grid.Grid_X || cc >= grid.Grid_Y || cr < 0 || cc < 0)
+		{
+			return; //Invalid Search: the agent is off this grid
 		}
 		if (grid.isWall(gr,gc))
 		{

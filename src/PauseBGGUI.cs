@@ -114,6 +114,7 @@ public class PauseBGGUI : MonoBehaviour {
     public void NewAppear()
     {
         Show = true;
+        Done = false;
         Fade = false;
 
         this.transform.SetSiblingIndex(0);
@@ -121,6 +122,7 @@ public class PauseBGGUI : MonoBehaviour {
     public void Appear()
     {
         Show = true;
+        Done = false;
         Fade = false;
 
         //buttons
@@ -140,11 +142,13 @@ public class PauseBGGUI : MonoBehaviour {
 	public void SelfDisappear()
 	{
 		Show = false;
+		Done = true;
 		Fade = true;
 	}
     public void Disappear()
     {
         Show = false;
+        Done = true;
 		Fade = true;
 
         //buttons

@@ -66,12 +66,14 @@ public class PauseBGsmallGUI : MonoBehaviour {
 	public void Appear()
 	{
 		Show = true;
+		Done = false;
 		Fade = false;
 		this.transform.SetSiblingIndex(0);
 	}
 	public void Disappear()
 	{
 		Show = false;
+		Done = true;
 		Fade = true;
 	}
 	

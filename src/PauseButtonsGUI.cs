@@ -16,8 +16,8 @@ public class PauseButtonsGUI : MonoBehaviour {
     public float delaytimer;
 
     int checker;
-    // Use this for initialization
-    void Start () {
+    // Use this for initialization; Awake, as the pause background may hide the buttons in its Start
+    void Awake () {
         Show = false;
         Done = false;
 
@@ -33,6 +33,7 @@ public class PauseButtonsGUI : MonoBehaviour {
     public void Appear()
     {
         Show = true;
+        Done = false;
         delaytimer = delayappear;
 
         mybutton.interactable = true;

@@ -29,6 +29,7 @@ public class PauseImageGUI : MonoBehaviour {
     public void Appear()
     {
         Show = true;
+        Done = false;
         delaytimer = delayappear;
 
         this.transform.SetSiblingIndex(12);
@@ -57,7 +58,7 @@ public class PauseImageGUI : MonoBehaviour {
 	void Update () {
         UpdateTimer();
 
-        if (Show && !Done) {
+        if (Show && !Done && delaytimer <= 0.0f) {
             fillamount += UnityEngine.Time.unscaledDeltaTime * increment;
             if (fillamount >= 1.0f)
             {

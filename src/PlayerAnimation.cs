@@ -42,10 +42,10 @@ public class PlayerAnimation : MonoBehaviour {
         if (player_prefab == null)
         {
             player_prefab = this.gameObject;
-            pl = GameObject.Find("Player");
-            pcc = pl.GetComponent<FirstPersonController>();
-            slashuse = slash1;
         }
+        pl = GameObject.Find("Player");
+        pcc = pl.GetComponent<FirstPersonController>();
+        slashuse = slash1;
         if (player_prefab == null) { //if player prefab has not been set, do nothing
         }
         playerRun = false;
@@ -96,6 +96,7 @@ public class PlayerAnimation : MonoBehaviour {
                 if (SlowTimer <= 0)
                 {
                     SlowTimer = 0;
+                    slowSpeed = 0;
                     anim.speed = 1;
                 }
             }
@@ -109,7 +110,8 @@ public class PlayerAnimation : MonoBehaviour {
                         slowSpeed = 0.8f;
                     }
                     anim.speed = slowSpeed;
-                    slowSpeed = 0;
+                    if (SlowTimer <= 0)
+                        slowSpeed = 0;
                     //Play Slow move
                 }
                 else {
@@ -122,7 +124,7 @@ public class PlayerAnimation : MonoBehaviour {
 
             if (anim.GetCurrentAnimatorStateInfo(0).IsName("Slash1") || anim.GetCurrentAnimatorStateInfo(0).IsName("Slash2") || anim.GetCurrentAnimatorStateInfo(0).IsName("Slash3") || anim.GetCurrentAnimatorStateInfo(0).IsName("Slash4"))
             {
-                if (anim.GetAnimatorTransitionInfo(0).normalizedTime < -0.7f)
+                if (anim.GetCurrentAnimatorStateInfo(0).normalizedTime < -0.7f)
                 {
                     tr.enabled = false;
                     playerReverse = false;
@@ -440,6 +442,7 @@ public class PlayerAnimation : MonoBehaviour {
             if (playerShoot && !anim.GetBool("ThrowShurinken"))
             {
                 anim.SetBool("ThrowShurinken", true);
+                playerShot = false;
             }
             if (anim.GetCurrentAnimatorStateInfo(0).IsName("Throw") && !playerShot)
             {

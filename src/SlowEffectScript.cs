@@ -71,7 +71,7 @@ public class SlowEffectScript : MonoBehaviour
 				if (pew.renderer)
 				{
 					pew.renderer.material.shader = myshader;
-					ObjectisPrimitive = true;
+					pew.GetComponent<SlowEffectScript>().ObjectisPrimitive = true;
 				}
 			}
 			pew.transform.localScale = this.transform.localScale;

@@ -24,7 +24,7 @@ public class SlowTime : MonoBehaviour {
 			if (Time.timeScale > 0.1f)
 			{
 				Time.timeScale -= TimeScale;
-				Time.fixedDeltaTime = TimeScale * Time.timeScale;
+				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 			}
 			else
 			{
@@ -43,7 +43,7 @@ public class SlowTime : MonoBehaviour {
 			if (Time.timeScale < 1)
 			{
 				Time.timeScale += TimeScale;
-				Time.fixedDeltaTime = TimeScale * Time.timeScale;
+				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 
 				
 			}

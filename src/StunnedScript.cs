@@ -35,7 +35,7 @@ public class StunnedScript : MonoBehaviour {
 	{
 		stunobj.transform.position = gameObject.transform.position+offsettext;
 		rs.Enable();
-		stunobj.renderer.enabled = false;
+		stunobj.renderer.enabled = true;
 		MonoBehaviour[] disablelist = gameObject.GetComponents<MonoBehaviour>();
 		foreach (MonoBehaviour script in disablelist) {
 			script.enabled = false;

@@ -19,6 +19,7 @@ public class Patrol : MonoBehaviour
     public float TurnSpeed;
     public float ChaseTime;
     private float blocktime = 0.0f;
+    bool attackPressed;
     bool turning;
     float time;
     private Vector3 positionBeforeChase = new Vector3(0.0f, 0.0f, 0.0f);
@@ -140,8 +141,16 @@ public class Patrol : MonoBehaviour
         }
         enemyAni = GetComponent<EnemyAnimation>();
     }
+    // A press is kept for the next physics step, since a frame may have none.
+    void Update()
+    {
+        if (Input.GetButtonDown("Fire1") || Input.GetButtonDown("Fire2"))
+            attackPressed = true;
+    }
     void FixedUpdate()
     {
+        bool pressed = attackPressed;
+        attackPressed = false;
         if (EnemyType == EnemyTypes.Boss)
             return;
         if (!spawned)
@@ -342,7 +351,7 @@ public class Patrol : MonoBehaviour
                         else if (state == States.Follow_Path_to_Player)
                         {
                             int[] newPlayerGridPos = pf.grid.GetGridPosition(Player.transform.position);
-                            if (newPlayerGridPos[0] != playerGridPos[0] && newPlayerGridPos[1] != playerGridPos[1])
+                            if (newPlayerGridPos[0] != playerGridPos[0] || newPlayerGridPos[1] != playerGridPos[1])
                             {
                                 //recalculate
                                 currentNode = 2;
@@ -363,7 +372,7 @@ public class Patrol : MonoBehaviour
                             targetV.Normalize();
                             targetV = Player.transform.position + targetV * (DetectionRadius - 2.0f);
                             int[] newPlayerGridPos = pf.grid.GetGridPosition(targetV);
-                            if (newPlayerGridPos[0] != playerGridPos[0] && newPlayerGridPos[1] != playerGridPos[1])
+                            if (newPlayerGridPos[0] != playerGridPos[0] || newPlayerGridPos[1] != playerGridPos[1])
                             {
                                 //recalculate
                                 currentNode = 2;
@@ -717,7 +726,7 @@ public class Patrol : MonoBehaviour
 
                 Vector3 pos = Player.transform.position - transform.position;
                 pos.y = 0.0f;
-                if (Input.GetButtonDown("Fire1") || Input.GetButtonDown("Fire2"))
+                if (pressed)
                 {
                     if (Vector3.Dot(pos.normalized, transform.forward) > 0.0f)
                     {
@@ -853,7 +862,7 @@ public class Patrol : MonoBehaviour
                         if (state == States.Follow_Path_to_Player)
                         {
                             int[] newPlayerGridPos = pf.grid.GetGridPosition(Player.transform.position);
-                            if (newPlayerGridPos[0] != playerGridPos[0] && newPlayerGridPos[1] != playerGridPos[1])
+                            if (newPlayerGridPos[0] != playerGridPos[0] || newPlayerGridPos[1] != playerGridPos[1])
                             {
                                 if (EnemyType == EnemyTypes.ShieldEnemy_Ranged)
                                 {

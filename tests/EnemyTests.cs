@@ -69,6 +69,15 @@ public class SwordTests
         Assert.Equal(0.32f, enemy.transform.Find("Body").GetComponent<MeshRenderer>().material.GetFloat("_Glow"), 3);
         Engine.Run(0.2f);
         Assert.Equal(0f, enemy.transform.Find("Body").GetComponent<MeshRenderer>().material.GetFloat("_Glow"));
+
+        // A slowed swing keeps its speed for the time asked, then the swing's own speed comes back.
+        Animator sword = GameObject.Find("NinjaRH").GetComponent<Animator>();
+        sword.TransitionTime = 0.5f;
+        GameObject.Find("NinjaRH").GetComponent<PlayerAnimation>().playSpeed(0.1f, 0.4f);
+        Engine.Run(0.2f);
+        Assert.Equal(0.1f, sword.speed);
+        Engine.Run(0.4f);
+        Assert.Equal(0.8f, sword.speed);
     }
 
     [Fact]
@@ -120,6 +129,14 @@ public class SwordTests
         Engine.Run(0.1f);
         Assert.False(fpc.isDeflect());
         Assert.False(fpc.isMaxHoldTime());
+
+        // A sword hand whose player the scene names blocks as well.
+        Play.Start(Levels.Level, () => GameObject.Find("NinjaRH").GetComponent<PlayerAnimation>().player_prefab = GameObject.Find("Player"));
+        Engine.Run(0.6f);
+        Input.SetButton("Fire1", true);
+        Engine.Run(0.2f);
+        Input.SetButton("Fire1", false);
+        Assert.True(Fight.Player.GetComponent<FirstPersonController>().CharBlock);
     }
 
     [Fact]
@@ -157,6 +174,23 @@ public class SwordTests
         Input.SetButton("Fire1", false);
         Assert.True(swordsman.GetComponent<EnemyAnimation>().enemyReverse);
         Assert.Equal(100, Fight.Player.GetComponent<HealthScript>().health);
+        // The swing plays back to its start and ends there; a slowed enemy gets its speed back.
+        swordsman.GetComponent<EnemyAnimation>().enemyAttack = true;
+        Engine.Run(1f);
+        Assert.True(swordsman.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("AttackEnd"));
+        Assert.False(swordsman.GetComponent<EnemyAnimation>().enemyReverse);
+        Assert.Equal(100, Fight.Player.GetComponent<HealthScript>().health);
+        swordsman.GetComponent<EnemyAnimation>().playSpeed(0.2f, 0.3f);
+        Engine.Run(0.5f);
+        Assert.Equal(1f, swordsman.GetComponent<Animator>().speed);
+        // The player's own slash turned back plays back to its end too.
+        Animator sword = GameObject.Find("NinjaRH").GetComponent<Animator>();
+        Fight.Slash();
+        sword.TransitionTime = 0.5f;
+        GameObject.Find("NinjaRH").GetComponent<PlayerAnimation>().playReverse();
+        Engine.Run(2f);
+        Assert.True(sword.GetCurrentAnimatorStateInfo(0).IsName("AttackEnd"));
+        Assert.False(GameObject.Find("NinjaRH").GetComponent<PlayerAnimation>().playerReverse);
 
         Fight.Start();
         swordsman = Fight.Enemy("EnemySwordman", new Vector3(5, 1, -3.3f), Vector3.back);
@@ -208,6 +242,18 @@ public class StarTests
         Assert.NotNull(GameObject.Find("Shuriken(Clone)"));
         Engine.Run(0.5f);
         Assert.Equal(2, GameObject.Find("GameMode").GetComponent<LevelLogic>().Stuns);
+
+        // A pause between the throw and its end leaves the next star its throw.
+        Assert.Null(GameObject.Find("Shuriken(Clone)"));
+        Fight.Player.GetComponent<PlayerGUI>().PauseGame();
+        Engine.Frame();
+        Fight.Player.GetComponent<PlayerGUI>().UnPauseGame();
+        throwingHand.Play("Idle");
+        Engine.Frame();
+        Play.PressButton("Fire3");
+        throwingHand.Play("Throw");
+        Engine.Frame();
+        Assert.NotNull(GameObject.Find("Shuriken(Clone)"));
     }
 
     [Fact]
@@ -375,6 +421,43 @@ public class EnemyCombatTests
         Engine.Run(1.5f);
         Assert.Equal(States.Attack_Melee, melee.state);
         Assert.True(melee.GetComponent<EnemyAnimation>().enemyAttack);
+        // An attack pressed in a frame without a physics step is still seen.
+        Engine.FrameTime = 0.005f;
+        try
+        {
+            float stepped = Time.fixedTime;
+            while (Time.fixedTime == stepped) Engine.Frame();
+            Play.PressButton("Fire2");
+            Engine.Run(0.05f);
+            Assert.Equal(States.Shield_Self, melee.state);
+        }
+        finally { Engine.FrameTime = 1f / 60f; }
+    }
+
+    // Where the path of an enemy that chases the player ends once the player has moved along x only.
+    static float ChaseEnd(EnemyTypes type)
+    {
+        Fight.Start();
+        Patrol chaser = Levels.BuildPatroller(new Vector3(5, 1, 8), new Vector3(5, 1, 8), new Vector3(9, 1, 8));
+        chaser.EnemyType = type;
+        chaser.startState = States.Not_Alerted;
+        chaser.DetectionRadius = 4f;
+        chaser.DetectionBreakRadius = 30f;
+        Engine.Run(0.6f);
+        chaser.EnemyReact();
+        Engine.Run(0.2f);
+        Fight.Player.transform.position = new Vector3(9, 1, -4);
+        Engine.Run(0.6f);
+        System.Collections.ArrayList path = chaser.GetComponent<PathFinder>().getPath();
+        return ((Vector3)path[path.Count - 1]).x;
+    }
+
+    [Fact]
+    public void AChaseFollowsAPlayerWhoMovesAlongOneAxis()
+    {
+        Assert.Equal(9f, ChaseEnd(EnemyTypes.PatrolMelee));
+        Assert.Equal(9f, ChaseEnd(EnemyTypes.ShieldEnemy_Melee));
+        Assert.True(ChaseEnd(EnemyTypes.PatrolRanged) > 6f);
     }
 
     [Fact]

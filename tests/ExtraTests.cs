@@ -69,6 +69,17 @@ public class CameraTests
         Engine.Run(5f);
         Assert.Equal(300f, camera.eulerAngles.x, 1);
         Input.SetAxis("Mouse Y", 0f);
+
+        // Walking sways the head from side to side.
+        Input.SetAxis("Vertical", 1f);
+        float widest = 0f;
+        for (int i = 0; i < 30; i++)
+        {
+            Engine.Frame();
+            widest = Mathf.Max(widest, Mathf.Abs(camera.position.x - GameObject.Find("Player").transform.position.x));
+        }
+        Input.SetAxis("Vertical", 0f);
+        Assert.True(widest > 0.1f, widest.ToString());
     }
 
     [Fact]
@@ -164,6 +175,9 @@ public class SlowTrailTests
         star.AddComponent<MeshRenderer>();
         star.AddComponent<SphereCollider>();
         star.AddComponent<SlowEffectScript>();
+        GameObject box = Levels.Make("Box", new Vector3(3, 1, 2));
+        box.AddComponent<MeshRenderer>();
+        box.AddComponent<SlowEffectScript>();
         Engine.Run(0.5f);
         Assert.Null(GameObject.Find("Star(Clone)"));
         Input.SetButton("SlowTime", true);
@@ -173,6 +187,8 @@ public class SlowTrailTests
         Assert.NotNull(copy);
         Assert.Null(copy.collider);
         Assert.Equal(SlowEffectScript.ObjectType.CLONE, copy.GetComponent<SlowEffectScript>().objtype);
+        // The copies of a plain object fade their colour.
+        Assert.True(GameObject.Find("Box(Clone)").renderer.material.color.a < 0.25f);
         Engine.Run(5f);
         Assert.Null(GameObject.Find("Star(Clone)"));
         Assert.NotNull(GameObject.Find("Star"));

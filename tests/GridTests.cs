@@ -43,6 +43,16 @@ public class GridTests
         Assert.Null(GameObject.Find("GridCell(Clone)"));
         Assert.True(pf.grid.isWall(new Vector3(20, 0, 0)));
         Assert.False(pf.grid.isWall(20, 0));
+
+        // On a grid that begins off a whole position the wall marks the cell it stands in.
+        Grid shifted = Levels.Make("Grid", new Vector3(0.3f, -0.6f, 20)).AddComponent<Grid>();
+        shifted.toclone = Levels.GridCell();
+        shifted.Grid_X = shifted.Grid_Y = 3;
+        Levels.Wall(new Vector3(1.3f, 0.5f, 22), new Vector3(0.5f, 3f, 0.5f));
+        Engine.Run(0.3f);
+        Assert.True(shifted.isWall(1, 2));
+        Assert.True(shifted.isWall(new Vector3(1.3f, 0, 22)));
+        Assert.False(shifted.isWall(0, 2));
     }
 
     [Fact]
@@ -65,6 +75,12 @@ public class GridTests
             previous = p;
         }
         Assert.True(passedAbove);
+
+        // A search for the cell the seeker stands in keeps it there.
+        pf.BeginSearch(new Vector3(1, 0, 1), new Vector3(1.2f, 0, 0.9f));
+        Assert.True(pf.pathFound());
+        foreach (Vector3 p in pf.getPath())
+            Assert.True(p.x == 1f && p.z == 1f, p.ToString());
     }
 
     [Fact]
@@ -88,6 +104,8 @@ public class GridTests
         pf.BeginSearch(new Vector3(4, 0, 2), new Vector3(1, 0, 1));
         Assert.False(pf.pathFound());
         pf.BeginSearch(12, 3, 1, 1);
+        Assert.False(pf.pathFound());
+        pf.BeginSearch(new Vector3(3, 0, 3), new Vector3(-3, 0, 1));
         Assert.False(pf.pathFound());
     }
 }

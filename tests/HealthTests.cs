@@ -136,6 +136,12 @@ public class PickupTests
         Assert.Equal(90, hs.health);
         Assert.Equal(100f, fpc.RunStamina, 0);
         Assert.Null(GameObject.Find("Pickup"));
+        // Stamina alone does not pop the health scroll.
+        Engine.Run(0.5f);
+        Pickup(Collectable.TypeOfCollectable.Mana, 20);
+        Engine.Run(0.05f);
+        Assert.Null(GameObject.Find("Pickup"));
+        Assert.Equal(Vector3.one, GameObject.Find("Canvas/HealthScroll").transform.localScale);
         hs.health = 0;
         Pickup(Collectable.TypeOfCollectable.Health, 20);
         Engine.Frame();

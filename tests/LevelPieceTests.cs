@@ -322,16 +322,21 @@ public class SwitchAndEventTests
     {
         Pieces.Start();
         MovingPlatform platform = Platform(new Vector3(5, 1, -4));
+        MovingPlatform leftward = Platform(new Vector3(12, 1, 20));
+        leftward.dir = Vector3.left;
         Engine.Run(0.5f);
         Assert.Equal(6f, platform.transform.position.x, 1);
+        Assert.Equal(11f, leftward.transform.position.x, 1);
         Assert.Equal(6f, GameObject.Find("Player").transform.position.x, 1);
         Engine.Run(1f);
         Assert.Equal(4f, platform.transform.position.x, 1);
         Assert.Equal(4f, GameObject.Find("Player").transform.position.x, 1);
+        Assert.Equal(13f, leftward.transform.position.x, 1);
         Pieces.ActivateSwitchOf(platform.gameObject);
         float x = platform.transform.position.x;
         Engine.Run(0.5f);
         Assert.Equal(x, platform.transform.position.x);
+        Assert.True(leftward.transform.position.x < 12.5f);
     }
 
     [Fact]

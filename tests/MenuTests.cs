@@ -133,5 +133,14 @@ public class MainMenuTests
         Assert.True(Menu.isMainMenu());
         Play.Click(StartButton);
         Assert.Equal(Levels.Level, Application.loadedLevelName);
+
+        // The buttons of a menu without its logic leave the pages alone, and Start still starts.
+        Play.Start(Levels.MainMenu, () => GameObject.Find("MainMenuLogic").name = "Logic");
+        Play.Click(Option);
+        Play.Click(Credit);
+        Assert.Null(GameObject.Find("OptionPage"));
+        Assert.Null(GameObject.Find("CreditPage"));
+        Play.Click(StartButton);
+        Assert.Equal(Levels.Level, Application.loadedLevelName);
     }
 }

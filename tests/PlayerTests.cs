@@ -85,6 +85,24 @@ public class MovementTests
         Engine.Frame();
         Assert.False(Fpc.CharCrouch);
         Assert.Equal(2f, player.GetComponent<CharacterController>().height);
+
+        // A beam that the crouching player's front touches lets it under; backing away ends that.
+        GameObject front = Levels.Make("Front", player.transform.position + new Vector3(0, 0, 0.8f), player, "ForwardCollider");
+        front.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+        front.GetComponent<BoxCollider>().isTrigger = true;
+        GameObject beam = Levels.Make("Beam", player.transform.position + new Vector3(0, 0, 1.2f));
+        beam.AddComponent<BoxCollider>().size = new Vector3(0.5f, 2f, 0.5f);
+        beam.AddComponent<CrouchObject>();
+        Input.SetButton("Crouch", true);
+        Engine.Run(0.5f);
+        Assert.True(Fpc.crouchObstacle && beam.collider.isTrigger);
+        Input.SetButton("Crouch", false);
+        Input.SetAxis("Vertical", -1f);
+        Engine.Run(0.3f);
+        Input.SetAxis("Vertical", 0f);
+        Engine.Frame();
+        Assert.False(Fpc.crouchObstacle || beam.collider.isTrigger);
+        Assert.False(Fpc.CharCrouch);
     }
 
     [Fact]
@@ -121,6 +139,25 @@ public class MovementTests
         Engine.Run(2f);
         Assert.True(Mathf.Abs(crate.transform.position.z + 1.5f) < 0.1f, crate.transform.position.ToString());
         Assert.Equal(5f, crate.transform.position.x, 3);
+
+        // A crate turned a quarter goes the way it is pushed too; a ball that rolls into a crate
+        // never pushed leaves that crate where it stands.
+        Object.Destroy(crate);
+        GameObject turned = Levels.Make("Crate", new Vector3(5, 1, -2.5f));
+        turned.transform.rotation = Quaternion.Euler(0, 90, 0);
+        turned.AddComponent<BoxCollider>();
+        turned.AddComponent<CrateScript>();
+        GameObject still = Levels.Make("Crate", new Vector3(9, 1, 0));
+        still.AddComponent<BoxCollider>();
+        still.AddComponent<CrateScript>();
+        GameObject ball = Levels.Make("Ball", new Vector3(9, 1, 0.7f));
+        ball.AddComponent<SphereCollider>().radius = 0.3f;
+        ball.AddComponent<Rigidbody>();
+        Engine.Frame();
+        Play.PressButton("Activate");
+        Engine.Run(2f);
+        Assert.True(Mathf.Abs(turned.transform.position.z + 1.5f) < 0.1f && Mathf.Abs(turned.transform.position.x - 5f) < 0.01f, turned.transform.position.ToString());
+        Assert.Equal(new Vector3(9, 1, 0), still.transform.position);
     }
 }
 
@@ -263,6 +300,7 @@ public class SlowTimeTests
         Engine.Run(5f);
         Assert.False(fpc.SlowTime);
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(Time.fixedDeltaTime <= 0.021f, Time.fixedDeltaTime.ToString());
         Input.SetButton("SlowTime", false);
         Engine.Frame();
         Input.SetButton("SlowTime", true);
@@ -299,11 +337,12 @@ public class PausePanelTests
         return g.AddComponent<T>();
     }
 
-    // A pause menu of UI panels: its buttons, images and backgrounds, then the volume bar and the
-    // background that shows and hides them, wired as the scene wires its buttons.
+    // A pause menu of UI panels: the background that shows and hides the rest first, then its
+    // buttons, images, backgrounds and volume bar, wired as the scene wires its buttons.
     static void Build()
     {
         menu = Levels.Make("PauseMenu", Vector3.zero);
+        Panel<PauseBGGUI>("PauseBG");
         foreach (string b in new[] { "ResumeButton", "RestartButton", "OptionsButton", "HelpButton", "ExitButton", "BackButton", "FullScreenButton", "YesButton", "NoButton" })
             Panel<PauseButtonsGUI>(b).delayappear = 0.1f;
         foreach (string i in new[] { "HowToPlay", "AreYouSure", "Volminus", "Volplus", "FullscreenImage", "VolumeImage" })
@@ -315,7 +354,6 @@ public class PausePanelTests
         Levels.Make("Fill", Vector3.zero, bar).AddComponent<Image>();
         GUIVolume volume = bar.AddComponent<GUIVolume>();
         slider.onValueChanged.AddListener(volume.UpdateVolume);
-        Panel<PauseBGGUI>("PauseBG");
         Levels.Make("MissionSelectionLogic", Vector3.zero).AddComponent<LoadingScreen>();
 
         PauseButtonsGUI yes = Find<PauseButtonsGUI>("YesButton");
@@ -324,6 +362,8 @@ public class PausePanelTests
         Find<Button>("YesButton").onClick.AddListener(yes.GoToCorrectPlace);
         Find<Button>("FullScreenButton").onClick.AddListener(Find<PauseButtonsGUI>("FullScreenButton").FullScreenToggle);
         Find<Button>("OptionsButton").onClick.AddListener(volume.Appear);
+        Find<PauseImageGUI>("VolumeImage").delayappear = 0.2f;
+        Find<Button>("OptionsButton").onClick.AddListener(Find<PauseImageGUI>("VolumeImage").Appear);
     }
 
     static T Find<T>(string name) { return GameObject.Find("PauseMenu/" + name).GetComponent<T>(); }
@@ -349,6 +389,19 @@ public class PausePanelTests
         Assert.Equal(0f, Fill("ResumeButton"));
         Assert.False(Find<Button>("ResumeButton").interactable);
         Assert.Equal(1f, Time.timeScale);
+
+        // Opened again while it still goes away, the menu comes back whole; closed while it
+        // still comes in, it goes away whole.
+        foreach (float whole in new[] { 1f, 0f })
+        {
+            Play.Press(KeyCode.Escape);
+            Engine.Run(0.5f);
+            Play.Press(KeyCode.Escape);
+            Play.Press(KeyCode.Escape);
+            Engine.Run(0.5f);
+            Assert.Equal(whole, Fill("PauseBG"));
+            Assert.Equal(whole, Fill("ResumeButton"));
+        }
     }
 
     [Fact]
@@ -380,7 +433,10 @@ public class PausePanelTests
         Play.Start(Levels.Level, Build);
         Play.Press(KeyCode.Escape);
         Find<Button>("OptionsButton").onClick.Invoke();
-        Engine.Run(0.3f);
+        Engine.Run(0.1f);
+        Assert.Equal(0f, Fill("VolumeImage"));
+        Engine.Run(0.2f);
+        Assert.Equal(1f, Fill("VolumeImage"));
         Assert.Equal(1f, GameObject.Find("PauseMenu/VolumeControl/Fill").GetComponent<Image>().color.a);
         Assert.True(Find<Slider>("VolumeControl").interactable);
         Find<Slider>("VolumeControl").value = 0.3f;
@@ -391,5 +447,15 @@ public class PausePanelTests
         Engine.Run(0.3f);
         Assert.True(GameObject.Find("PauseMenu/VolumeControl/Fill").GetComponent<Image>().color.a < 0.001f);
         Assert.False(Find<Slider>("VolumeControl").interactable);
+
+        // Options pressed again while the bar still fades away brings it back whole.
+        Play.Press(KeyCode.Escape);
+        Find<Button>("OptionsButton").onClick.Invoke();
+        Engine.Run(0.3f);
+        Play.Press(KeyCode.Escape);
+        Play.Press(KeyCode.Escape);
+        Find<Button>("OptionsButton").onClick.Invoke();
+        Engine.Run(0.3f);
+        Assert.Equal(1f, GameObject.Find("PauseMenu/VolumeControl/Fill").GetComponent<Image>().color.a);
     }
 }
