@@ -273,14 +273,11 @@ public class PathFinder : MonoBehaviour
 	{
 		found = false; //reset
 		
-		//If Path not even valid return
-		if (gr >= grid.Grid_X || gc >= grid.Grid_Y || gr < 0 || gc < 0)
+		//If Path not even valid, or the agent is off this grid, return
+		if (gr >= grid.Grid_X || gc >= grid.Grid_Y || gr < 0 || gc < 0
+			|| cr >= grid.Grid_X || cc >= grid.Grid_Y || cr < 0 || cc < 0)
 		{
 			return; //Invalid Search
-		}
-		if (cr >= grid.Grid_X || cc >= grid.Grid_Y || cr < 0 || cc < 0)
-		{
-			return; //Invalid Search: the agent is off this grid
 		}
 		if (grid.isWall(gr,gc))
 		{
