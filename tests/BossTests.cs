@@ -1,4 +1,4 @@
-// Job 17: the boss fight. The player stands at (5, 1, -4) facing +z; the boss room's centre is at
+// The boss fight. The player stands at (5, 1, -4) facing +z; the boss room's centre is at
 // (5, 2, 3) and the boss waits at (5, 2, 6).
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 8, 9, 15 and 16: sword combat, throwing stars, enemy combat and civilians.
+// Sword combat, throwing stars, enemy combat and civilians.
 using UnityEngine;
 using Xunit;
 

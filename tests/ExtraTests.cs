@@ -1,5 +1,5 @@
-// More of jobs 6, 7, 12, 13 and 19: the smaller HUD pieces, the cameras, turning items, forced
-// deaths and slow-time trails. The player stands at (5, 1, -4) facing +z.
+// The smaller HUD pieces, the cameras, turning items, forced deaths and slow-time trails.
+// The player stands at (5, 1, -4) facing +z.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 14: grids, paths and a patrolling enemy.
+// Grids, paths and a patrolling enemy.
 using System.Collections;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 6, 12 and 13: the HUD, pickups, death and respawn.
+// The HUD, pickups, death and respawn.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,5 +1,5 @@
-// Jobs 10, 11, 18 and 20: looking and activating, switches and events, assassination, lights and
-// level pieces. The player stands at (5, 1, -4) facing +z.
+// Looking and activating, switches and events, assassination, lights and level pieces.
+// The player stands at (5, 1, -4) facing +z.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 1 and 2: the intro screen and the main menu.
+// The intro screen and the main menu.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 3, 4, 5, 7 and 19: the loading screen, both pause menus, movement and camera, slow time.
+// The loading screen, both pause menus, movement and camera, slow time.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
