@@ -128,12 +128,12 @@ public class BossStateMachine : MonoBehaviour {
                 }
                 BorderColor.y = BorderColor.z = ratio;
 
-                int retval = (int)(BossNormalTimer / (timeleft / 5));
-                float num = retval * (timeleft / 5);
+                int phase = (int)(BossNormalTimer / (timeleft / 5));
+                float wait = phase * (timeleft / 5);
 
                 if (warningSphere != null) {
                     warningSphere.Contract((5 - (int)(BossNormalTimer / (timeleft / 5))),
-                                            1 - ((BossNormalTimer - num) / (timeleft / 5)), ratio);
+                                            1 - ((BossNormalTimer - wait) / (timeleft / 5)), ratio);
                 }
             }
         }

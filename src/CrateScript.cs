@@ -39,9 +39,9 @@ public class CrateScript : MonoBehaviour
 	{
 		beforePushPos = transform.position;
 		bool alongX = false;
-		Vector3 VecAccumulatorX = Vector3.Project(dir, transform.right);
-		Vector3 VecAccumulatorZ = Vector3.Project(dir, transform.forward);
-		alongX = Vector3.Magnitude(VecAccumulatorX) > Vector3.Magnitude(VecAccumulatorZ);
+		Vector3 alongRight = Vector3.Project(dir, transform.right);
+		Vector3 alongForward = Vector3.Project(dir, transform.forward);
+		alongX = Vector3.Magnitude(alongRight) > Vector3.Magnitude(alongForward);
 		Vector3 moveBy = Vector3.zero;
 		if (alongX)
 		{

@@ -23,11 +23,11 @@ public class FPSCameraScript : MonoBehaviour
     private float upDownSpeed = 1f;
     private float runningTiltUpDown;
 
-    //Couch
-    private float couchSpeed = 5f;
-    private Vector3 couchPosition;
-    private bool couching = false;
-    private float couchBuffer;
+    //Crouch
+    private float crouchSpeed = 5f;
+    private Vector3 crouchPosition;
+    private bool crouching = false;
+    private float crouchBuffer;
 
     //Walk
     private float walkingTiltUpDownMax = 0.1f;
@@ -77,36 +77,36 @@ public class FPSCameraScript : MonoBehaviour
     // ====================================================================
     void FPSCamera()
     {
-        //Couch
+        //Crouch
         if (FPC.CharCrouch)
         {
-            couching = true;
-            if (couchBuffer < 1)
+            crouching = true;
+            if (crouchBuffer < 1)
             {
-                couchBuffer += Time.deltaTime * couchSpeed;
+                crouchBuffer += Time.deltaTime * crouchSpeed;
             }
             else
             {
-                couchBuffer = 1;
+                crouchBuffer = 1;
             }
-            couchPosition = new Vector3(FPSCameraTransform.position.x, FPSCameraTransform.position.y - couchBuffer, FPSCameraTransform.position.z);
-            transform.position = couchPosition;
+            crouchPosition = new Vector3(FPSCameraTransform.position.x, FPSCameraTransform.position.y - crouchBuffer, FPSCameraTransform.position.z);
+            transform.position = crouchPosition;
             upRange = 60f;
             downRange = 10f;
         }
         else
         {
-            if (couchBuffer > 0)
+            if (crouchBuffer > 0)
             {
-                couchBuffer -= Time.deltaTime * couchSpeed;
+                crouchBuffer -= Time.deltaTime * crouchSpeed;
             }
             else
             {
-                couching = false;
-                couchBuffer = 0;
+                crouching = false;
+                crouchBuffer = 0;
             }
-            couchPosition = new Vector3(FPSCameraTransform.position.x, FPSCameraTransform.position.y - couchBuffer, FPSCameraTransform.position.z);
-            transform.position = couchPosition;
+            crouchPosition = new Vector3(FPSCameraTransform.position.x, FPSCameraTransform.position.y - crouchBuffer, FPSCameraTransform.position.z);
+            transform.position = crouchPosition;
             upRange = 60f;
             downRange = 60f;
         }
@@ -118,17 +118,17 @@ public class FPSCameraScript : MonoBehaviour
             verticalRotation -= Input.GetAxis("Mouse Y") * UpDownMouseSensitivity;
 
             // Smooth Damping
-            float verticalSmoonth = 0;
-            FirstPersonController rpghunt = transform.root.GetComponent<FirstPersonController>();
+            float verticalSmooth = 0;
+            FirstPersonController rootController = transform.root.GetComponent<FirstPersonController>();
 
-            if (rpghunt)
+            if (rootController)
             {
-                verticalSmoonth = verticalRotation / rpghunt.speedDivisor;
+                verticalSmooth = verticalRotation / rootController.speedDivisor;
             }
 
-            verticalRotation -= verticalSmoonth;
+            verticalRotation -= verticalSmooth;
 
-            transform.Rotate(verticalSmoonth, 0, 0);
+            transform.Rotate(verticalSmooth, 0, 0);
 
             //Clamp FPS view
             Quaternion rotation = transform.rotation;
@@ -245,34 +245,34 @@ public class FPSCameraScript : MonoBehaviour
             verticalRotation -= Input.GetAxis("Mouse Y") * UpDownMouseSensitivity;
 
             // Smooth Damping
-            float verticalSmoonth2 = 0;
-            FirstPersonController rpghunt2 = transform.root.GetComponent<FirstPersonController>();
+            float verticalSmooth = 0;
+            FirstPersonController rootController = transform.root.GetComponent<FirstPersonController>();
 
-            if (rpghunt2)
+            if (rootController)
             {
-                verticalSmoonth2 = verticalRotation / rpghunt2.speedDivisor;
+                verticalSmooth = verticalRotation / rootController.speedDivisor;
             }
 
-            verticalRotation -= verticalSmoonth2;
+            verticalRotation -= verticalSmooth;
 
-            transform.Rotate(verticalSmoonth2, 0, 0);
+            transform.Rotate(verticalSmooth, 0, 0);
 
             //Clamp FPS view
-            Quaternion rotation2 = transform.rotation;
-            Vector3 euler2 = transform.rotation.eulerAngles;
+            Quaternion rotation = transform.rotation;
+            Vector3 euler = transform.rotation.eulerAngles;
 
-            if (euler2.x > 50 && euler2.x < 180)
+            if (euler.x > 50 && euler.x < 180)
             {
-                euler2.x = 50;
+                euler.x = 50;
             }
-            if (euler2.x < 300 && euler2.x > 180)
+            if (euler.x < 300 && euler.x > 180)
             {
-                euler2.x = 300;
+                euler.x = 300;
             }
 
-            rotation2.eulerAngles = euler2;
+            rotation.eulerAngles = euler;
 
-            transform.rotation = rotation2;
+            transform.rotation = rotation;
         }
     }
 

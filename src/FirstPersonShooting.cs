@@ -48,35 +48,35 @@ public class FirstPersonShooting : MonoBehaviour {
 	{
 		Camera cam = Camera.main;
 		Vector3 ROffset = cam.transform.TransformDirection(-0.1f,-0.2f,0);
-		GameObject x = Instantiate(bullet_prefab,cam.transform.position + ROffset, transform.rotation) as GameObject;
+		GameObject bullet = Instantiate(bullet_prefab,cam.transform.position + ROffset, transform.rotation) as GameObject;
 		
-		Vector3 dir = PRS.rayhitposition - x.transform.position;
+		Vector3 dir = PRS.rayhitposition - bullet.transform.position;
 		dir.Normalize();
 		
-		Physics.IgnoreCollision(x.collider,collider);
-		x.transform.rotation = cam.transform.rotation;
-		x.rigidbody.AddForce(dir * bulletSpeed,ForceMode.Impulse); // notice impulse
+		Physics.IgnoreCollision(bullet.collider,collider);
+		bullet.transform.rotation = cam.transform.rotation;
+		bullet.rigidbody.AddForce(dir * bulletSpeed,ForceMode.Impulse); // notice impulse
 	}
 	
 	void Update () 
 	{
 		GameObject P = GameObject.Find("Player");
-		GameObject N = GameObject.Find("NinjaRH");
+		GameObject swordHand = GameObject.Find("NinjaRH");
 		
 		FirstPersonController FPC = P.GetComponent<FirstPersonController>();
-		PlayerAnimation NP = N.GetComponent<PlayerAnimation>();
+		PlayerAnimation swordAnim = swordHand.GetComponent<PlayerAnimation>();
 		
 		// Fire1 is checked first, so if both buttons are held while neither flag is set, block is
 		// set and the Fire2 check then sees it and skips the attack.
-		if (Input.GetButton("Fire1") && (!NP.playerAttack))
+		if (Input.GetButton("Fire1") && (!swordAnim.playerAttack))
 		{
-			NP.playerBlock = true;
+			swordAnim.playerBlock = true;
 		}
 		
 		
-		if(Input.GetButton("Fire2") && (!NP.playerBlock))
+		if(Input.GetButton("Fire2") && (!swordAnim.playerBlock))
 		{
-			NP.playerAttack = true;
+			swordAnim.playerAttack = true;
 		}
 		
 		

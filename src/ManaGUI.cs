@@ -30,7 +30,7 @@ public class ManaGUI : MonoBehaviour {
 		myimage.fillAmount = 0.125f + amount * 0.875f;
 	}
 
-	void SlowHealth()
+	void SlowMana()
 	{
 		if(currentmana < FPS.RunStamina)
 		{
@@ -64,7 +64,7 @@ public class ManaGUI : MonoBehaviour {
 	void Update () {
 		if(!Top)
 		{
-			SlowHealth();
+			SlowMana();
 		}
 		if(Top)
 		{

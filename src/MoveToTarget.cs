@@ -35,10 +35,10 @@ public class MoveToTarget : MonoBehaviour
 			//Update Itself The y_pos given that he is currently hovering.
 			GetComponent<Hover>().UpdateYpos(transform.position.y);
 			
-			Vector4 lerpy = renderer.material.color;
-			lerpy.w -= Time.deltaTime / 2.5f;
+			Vector4 color = renderer.material.color;
+			color.w -= Time.deltaTime / 2.5f;
 			
-			renderer.material.color = lerpy;
+			renderer.material.color = color;
 		}
 	}
 }

@@ -30,9 +30,9 @@ public class RespawnScript : MonoBehaviour {
 		// Scans every object tagged SavePoint; on a match the object is placed at spawnPointSpot
 		// and turned toward spawnPointLookAtDirection. With no match nothing changes, and with
 		// several the last one found wins.
-		GameObject[] x = GameObject.FindGameObjectsWithTag("SavePoint");
+		GameObject[] savePoints = GameObject.FindGameObjectsWithTag("SavePoint");
 		
-		foreach(GameObject obj in x)
+		foreach(GameObject obj in savePoints)
 		{
 			SavePointScript SpS = (SavePointScript) obj.GetComponent(typeof(SavePointScript));
 			
@@ -46,9 +46,9 @@ public class RespawnScript : MonoBehaviour {
 	
 	public void SpawnAtCheckPoint(int ForceID)
 	{
-		GameObject[] x = GameObject.FindGameObjectsWithTag("SavePoint");
+		GameObject[] savePoints = GameObject.FindGameObjectsWithTag("SavePoint");
 		
-		foreach(GameObject obj in x)
+		foreach(GameObject obj in savePoints)
 		{
 			SavePointScript SpS = (SavePointScript) obj.GetComponent(typeof(SavePointScript));
 			

@@ -52,12 +52,12 @@ public class SlowEffectScript : MonoBehaviour
 		timer -= Time.deltaTime;
 		if (pl.SlowTime && timer <= 0)
 		{
-			GameObject pew = (GameObject)Instantiate(this.gameObject,this.transform.position,this.transform.rotation);
-			pew.transform.localScale = 0.5f * this.transform.localScale;
-			Destroy(pew.collider);
-			Destroy(pew.rigidbody);
-			if ((Behaviour)pew.GetComponent("Halo") != null)
-				((Behaviour)pew.GetComponent("Halo")).enabled = false;
+			GameObject clone = (GameObject)Instantiate(this.gameObject,this.transform.position,this.transform.rotation);
+			clone.transform.localScale = 0.5f * this.transform.localScale;
+			Destroy(clone.collider);
+			Destroy(clone.rigidbody);
+			if ((Behaviour)clone.GetComponent("Halo") != null)
+				((Behaviour)clone.GetComponent("Halo")).enabled = false;
 			if (this.gameObject.tag == "Enemy")
 			{
 
@@ -68,22 +68,22 @@ public class SlowEffectScript : MonoBehaviour
 			}
 			else
 			{
-				if (pew.renderer)
+				if (clone.renderer)
 				{
-					pew.renderer.material.shader = myshader;
-					pew.GetComponent<SlowEffectScript>().ObjectisPrimitive = true;
+					clone.renderer.material.shader = myshader;
+					clone.GetComponent<SlowEffectScript>().ObjectisPrimitive = true;
 				}
 			}
-			pew.transform.localScale = this.transform.localScale;
-			MonoBehaviour[] scripts = pew.GetComponents<MonoBehaviour>();
+			clone.transform.localScale = this.transform.localScale;
+			MonoBehaviour[] scripts = clone.GetComponents<MonoBehaviour>();
 			foreach (MonoBehaviour script in scripts) {
 				script.enabled = false;
 			}
-			SlowEffectScript ses = (SlowEffectScript)pew.GetComponent(typeof(SlowEffectScript));
+			SlowEffectScript ses = (SlowEffectScript)clone.GetComponent(typeof(SlowEffectScript));
 			ses.enabled = true;
 			ses.objtype = ObjectType.CLONE;
-			Vector3 temp = pew.transform.position;
-			pew.transform.position = temp;
+			Vector3 temp = clone.transform.position;
+			clone.transform.position = temp;
 			timer += clonetimer;
 		}
 		yield return null;

@@ -637,15 +637,15 @@ public class Patrol : MonoBehaviour
                 //if the player runs out of range, start following the player again
                 if (distance < DetectionBreakRadius && distance > DetectionRadius)
                 {
-                    Vector3 bleh = transform.position - Player.transform.position;
-                    bleh.y = 0.0f;
-                    bleh.Normalize();
-                    bleh = Player.transform.position + bleh * (DetectionRadius - 2.0f);
+                    Vector3 chasePoint = transform.position - Player.transform.position;
+                    chasePoint.y = 0.0f;
+                    chasePoint.Normalize();
+                    chasePoint = Player.transform.position + chasePoint * (DetectionRadius - 2.0f);
                     currentNode = 2;
                     addedNode = -1;
-                    pf.BeginSearch(bleh, transform.position);
+                    pf.BeginSearch(chasePoint, transform.position);
                     state = States.Shoot_Chase_Player;
-                    playerGridPos = pf.grid.GetGridPosition(bleh);
+                    playerGridPos = pf.grid.GetGridPosition(chasePoint);
                 }
             }
             else if (state == States.Melee_And_Return)
@@ -1123,9 +1123,9 @@ public class Patrol : MonoBehaviour
         else if(EnemyType == EnemyTypes.Boss)
         {
             Player.gameObject.GetComponent<HealthScript>().HealthDec(100);
-            GameObject yes = (GameObject)Instantiate(Boss_Kill_Particles.gameObject, transform.position + new Vector3(0.0f,3.0f,0.0f), Quaternion.identity);
+            GameObject particles = (GameObject)Instantiate(Boss_Kill_Particles.gameObject, transform.position + new Vector3(0.0f,3.0f,0.0f), Quaternion.identity);
             
-            yes.AddComponent<AutoDestroyParticleSys>();
+            particles.AddComponent<AutoDestroyParticleSys>();
             
         }
     }
