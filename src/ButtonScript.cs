@@ -193,14 +193,12 @@ public class ButtonScript : MonoBehaviour
         }
         else if (myType == TypeOfButton.Help_Next){
 
-            GameObject gobj = AffectedObject;
             HowToPlayPageScript hscript = AffectedObject.GetComponent<HowToPlayPageScript>();
             hscript.NextPage();
         }
         else if (myType == TypeOfButton.Help_Prev)
         {
 
-            GameObject gobj = AffectedObject;
             HowToPlayPageScript hscript = AffectedObject.GetComponent<HowToPlayPageScript>();
             hscript.PrevPage();
         }

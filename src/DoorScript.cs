@@ -87,7 +87,6 @@ public class DoorScript : BaseInteractableObject {
 	}
 	private void LockDoor()
 	{
-		SkinnedMeshRenderer[] skin = GetComponentsInChildren<SkinnedMeshRenderer>();
 		lock1.SetActive(true);
 		lock2.SetActive(true);
 		isLocked = true;
@@ -96,7 +95,6 @@ public class DoorScript : BaseInteractableObject {
 	
 	private void UnlockDoor()
 	{
-		SkinnedMeshRenderer[] skin = GetComponentsInChildren<SkinnedMeshRenderer>();
 		lock1.SetActive(false);
 		lock2.SetActive(false);
 		isLocked = false;

@@ -60,10 +60,8 @@ public class FirstPersonShooting : MonoBehaviour {
 	
 	void Update () 
 	{
-		GameObject P = GameObject.Find("Player");
 		GameObject swordHand = GameObject.Find("NinjaRH");
 		
-		FirstPersonController FPC = P.GetComponent<FirstPersonController>();
 		PlayerAnimation swordAnim = swordHand.GetComponent<PlayerAnimation>();
 		
 		// Fire1 is checked first, so if both buttons are held while neither flag is set, block is
@@ -139,7 +137,6 @@ public class FirstPersonShooting : MonoBehaviour {
 		 {
 			 delay = 5.0f;
 			 Destroy(Deadbody);
-			 Camera x = Deadbody.GetComponentInChildren<Camera>();
 			 GameObject popupcanvas = GameObject.Find("Canvas");
 			 CanvasUI temp = popupcanvas.GetComponent<CanvasUI>();
 			 temp.ChangeCamera(Camera.main);

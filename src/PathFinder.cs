@@ -46,9 +46,7 @@ class Node
 	}
 	public override bool Equals(object o)
 	{
-		Node rhs =  (Node)o;
-		Node lhs = this;
-		return lhs == (Node)o;
+		return this == (Node)o;
 	}
 	
 	

@@ -49,8 +49,6 @@ public class PlayerReflectScript : MonoBehaviour {
 	
 	void ShootRay()
 	{
-		Ray ray = Camera.main.ScreenPointToRay (transform.forward);
-		
 		RaycastHit hit;
 		
 		// shoot out the ray
@@ -66,9 +64,6 @@ public class PlayerReflectScript : MonoBehaviour {
 			{
 				Debug.DrawLine(player.transform.position, hit.point, Color.red);
 			}
-			
-			Vector3 reflectvector = hit.point - player.transform.position;
-			reflectvector = Quaternion.AngleAxis(30, Camera.main.transform.up) * reflectvector;
 			
 			Debug.DrawLine(player.transform.position, hit.point, Color.red);
 			// On a hit the marker and rayhitposition go to the hit point; on a miss both go to

@@ -82,8 +82,6 @@ public class SlowEffectScript : MonoBehaviour
 			SlowEffectScript ses = (SlowEffectScript)clone.GetComponent(typeof(SlowEffectScript));
 			ses.enabled = true;
 			ses.objtype = ObjectType.CLONE;
-			Vector3 temp = clone.transform.position;
-			clone.transform.position = temp;
 			timer += clonetimer;
 		}
 		yield return null;

@@ -40,8 +40,6 @@ public class WarnSphere : MonoBehaviour
 		for (int i = 1; i < boltAmount + 1f; ++i) {
 			foreach (Transform t in boltarray) {
 				if (t.name.Contains(i.ToString())){
-					Quaternion reset = transform.localRotation;
-					reset.z = offset;
 					// This object turns one step, and the matched bolt is detached, so the bolt
 					// keeps the rotation it had at that step.
 					transform.Rotate(new Vector3(0,0,1), arc);

@@ -476,8 +476,7 @@ public class Patrol : MonoBehaviour
                         {
                             if (strafeTimer == 0.0f)
                             {
-                                float add = UnityEngine.Random.Range(3.0f, 6.01f);
-                                strafeTimer = add;
+                                strafeTimer = UnityEngine.Random.Range(3.0f, 6.01f);
                             }
                             enemyAni.enemyStrafeRight = false;
                             enemyAni.enemyStrafeLeft = false;
@@ -486,10 +485,8 @@ public class Patrol : MonoBehaviour
                         destination = (Vector3)pf.getPath()[currentNode];
                         destination.y = transform.position.y;
                     }
-                    Vector3 NextPosition = Vector3.zero;
-                    NextPosition = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * strafeSpeed);
+                    Vector3 NextPosition = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * strafeSpeed);
                     transform.position = NextPosition;
-                    Vector3 target = destination - transform.position;
                     if (Vector3.Distance(transform.position, destination) < 1.0f)
                     {
                         currentNode++;
@@ -574,8 +571,7 @@ public class Patrol : MonoBehaviour
                         {
                             if (strafeTimer == 0.0f)
                             {
-                                float add = UnityEngine.Random.Range(0.5f, 1.5f);
-                                strafeTimer = add;
+                                strafeTimer = UnityEngine.Random.Range(0.5f, 1.5f);
                             }
                             enemyAni.enemyStrafeRight = false;
                             enemyAni.enemyStrafeLeft = false;
@@ -584,10 +580,8 @@ public class Patrol : MonoBehaviour
                         destination = (Vector3)pf.getPath()[currentNode];
                         destination.y = transform.position.y;
                     }
-                    Vector3 NextPosition = Vector3.zero;
-                    NextPosition = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * strafeSpeed);
+                    Vector3 NextPosition = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * strafeSpeed);
                     transform.position = NextPosition;
-                    Vector3 target = destination - transform.position;
                     if (Vector3.Distance(transform.position, destination) < 1.0f)
                     {
                         currentNode++;
@@ -684,10 +678,8 @@ public class Patrol : MonoBehaviour
                     destination = (Vector3)pf.getPath()[currentNode];
                     destination.y = transform.position.y;
                 }
-                Vector3 NextPosition = Vector3.zero;
-                NextPosition = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * strafeSpeed);
+                Vector3 NextPosition = Vector3.MoveTowards(transform.position, destination, Time.deltaTime * strafeSpeed);
                 transform.position = NextPosition;
-                Vector3 target = destination - transform.position;
                 if (Vector3.Distance(transform.position, destination) < 1.0f)
                 {
                     currentNode++;

@@ -180,12 +180,6 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-    }
-
     public static class Physics
     {
         public const int AllLayers = ~0;

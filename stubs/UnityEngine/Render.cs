@@ -77,12 +77,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        // Reads the screen point as an offset from the screen's centre, straight ahead of the camera.
-        public Ray ScreenPointToRay(Vector3 p)
-        {
-            Vector3 d = transform.forward + transform.right * ((p.x - Screen.width / 2f) / Screen.height) + transform.up * ((p.y - Screen.height / 2f) / Screen.height);
-            return new Ray(transform.position, d);
-        }
     }
 
     public class Light : Behaviour
