@@ -330,7 +330,7 @@ public class BossLogic : MonoBehaviour {
         cloned_bullet = (GameObject)Instantiate(
                             bullet_prefab, bulletSpawnPoint.transform.position + toWard.normalized * 0.9f, transform.rotation);
         cloned_bullet.rigidbody.AddForce(
-                            toWard.normalized.normalized * 25f, ForceMode.Impulse);
+                            toWard.normalized * 25f, ForceMode.Impulse);
     }
 
     public bool isFireEnded() {

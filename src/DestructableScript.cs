@@ -36,8 +36,8 @@ public class DestructableScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		hs = (HealthScript)GetComponent(typeof(HealthScript));
-		mr = (MeshRenderer)GetComponent(typeof(MeshRenderer));
+		hs = GetComponent<HealthScript>();
+		mr = GetComponent<MeshRenderer>();
 		glow_amount = glow_min;
 		mr.material.SetColor("_GlowColor",Glow_Color);
 	}

@@ -40,7 +40,7 @@ public class DoorScript : BaseInteractableObject {
 		}
 		mg = GetComponent<ModifyGrid>();
 		ActivateObjectText = GameObject.Find("Notification Text");
-		displaytext = (NotificationText)ActivateObjectText.gameObject.GetComponent(typeof (NotificationText));
+		displaytext = ActivateObjectText.GetComponent<NotificationText>();
 	}
 
 	void Update () {

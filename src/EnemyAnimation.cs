@@ -378,7 +378,7 @@ public class EnemyAnimation : MonoBehaviour
         {
             foreach (Rigidbody childRigidBody in childRigidBodies)
             {
-                childRigidBody.rigidbody.AddForce(force);
+                childRigidBody.AddForce(force);
             }
         }
     }

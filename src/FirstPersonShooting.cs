@@ -113,7 +113,7 @@ public class FirstPersonShooting : MonoBehaviour {
 		{
 			foreach (Rigidbody childRigidBody in childRigidBodies)
 			{
-				childRigidBody.rigidbody.AddForce(force);
+				childRigidBody.AddForce(force);
 			}
 		}
 	}

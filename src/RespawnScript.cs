@@ -34,7 +34,7 @@ public class RespawnScript : MonoBehaviour {
 		
 		foreach(GameObject obj in savePoints)
 		{
-			SavePointScript SpS = (SavePointScript) obj.GetComponent(typeof(SavePointScript));
+			SavePointScript SpS = obj.GetComponent<SavePointScript>();
 			
 			if(SpS.ID == ID)
 			{
@@ -50,7 +50,7 @@ public class RespawnScript : MonoBehaviour {
 		
 		foreach(GameObject obj in savePoints)
 		{
-			SavePointScript SpS = (SavePointScript) obj.GetComponent(typeof(SavePointScript));
+			SavePointScript SpS = obj.GetComponent<SavePointScript>();
 			
 			if(SpS.ID == ForceID)
 			{

@@ -27,7 +27,7 @@ public class SlowEffectScript : MonoBehaviour
 	void Start ()
 	{
 		player = GameObject.Find("Player");
-		pl = (FirstPersonController)player.GetComponent(typeof(FirstPersonController));
+		pl = player.GetComponent<FirstPersonController>();
 		myshader = Shader.Find("Custom/Addictive");
 		TransDiff = Shader.Find("Transparent/Diffuse");
 	}
@@ -56,7 +56,7 @@ public class SlowEffectScript : MonoBehaviour
 			clone.transform.localScale = 0.5f * this.transform.localScale;
 			Destroy(clone.collider);
 			Destroy(clone.rigidbody);
-			if ((Behaviour)clone.GetComponent("Halo") != null)
+			if (clone.GetComponent("Halo") != null)
 				((Behaviour)clone.GetComponent("Halo")).enabled = false;
 			if (this.gameObject.tag == "Enemy")
 			{
@@ -79,7 +79,7 @@ public class SlowEffectScript : MonoBehaviour
 			foreach (MonoBehaviour script in scripts) {
 				script.enabled = false;
 			}
-			SlowEffectScript ses = (SlowEffectScript)clone.GetComponent(typeof(SlowEffectScript));
+			SlowEffectScript ses = clone.GetComponent<SlowEffectScript>();
 			ses.enabled = true;
 			ses.objtype = ObjectType.CLONE;
 			timer += clonetimer;

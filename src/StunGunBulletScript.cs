@@ -44,7 +44,7 @@ public class StunGunBulletScript : MonoBehaviour {
 		{
 			if(col.gameObject.tag == "Enemy" || col.gameObject.tag == "Shield" || col.gameObject.tag == "EnemySwordman")
 			{
-				StunnedScript stun = (StunnedScript) col.gameObject.GetComponent(typeof(StunnedScript));
+				StunnedScript stun = col.gameObject.GetComponent<StunnedScript>();
 				// A tagged target without a StunnedScript is not stunned, but the bullet is still
 				// destroyed.
 				if (stun != null) stun.Stun();
@@ -59,7 +59,7 @@ public class StunGunBulletScript : MonoBehaviour {
 		//If this object hits an enemy stun it and destroy this bullet
 		if(col.gameObject.tag == "Enemy" || col.gameObject.tag == "Shield" || col.gameObject.tag == "EnemySwordman")
 		{
-			StunnedScript stun = (StunnedScript) col.gameObject.GetComponent(typeof(StunnedScript));
+			StunnedScript stun = col.gameObject.GetComponent<StunnedScript>();
 			if (stun != null) stun.Stun();
 			
 			Destroy(gameObject);

@@ -1114,7 +1114,7 @@ public class Patrol : MonoBehaviour
         }
         else if(EnemyType == EnemyTypes.Boss)
         {
-            Player.gameObject.GetComponent<HealthScript>().HealthDec(100);
+            Player.GetComponent<HealthScript>().HealthDec(100);
             GameObject particles = (GameObject)Instantiate(Boss_Kill_Particles.gameObject, transform.position + new Vector3(0.0f,3.0f,0.0f), Quaternion.identity);
             
             particles.AddComponent<AutoDestroyParticleSys>();

@@ -168,7 +168,6 @@ namespace UnityEngine
         public Camera camera { get { return attached.camera; } }
         public AudioSource audio { get { return attached.audio; } }
         public T GetComponent<T>() { return attached.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return attached.GetComponent(t); }
         public Component GetComponent(string t) { return attached.GetComponent(t); }
         public T[] GetComponents<T>() { return attached.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
