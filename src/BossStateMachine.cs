@@ -122,17 +122,15 @@ public class BossStateMachine : MonoBehaviour {
                 }
 
                 float ratio = BossNormalTimer / timeleft;
-                Vector4 BorderColor = new Vector4(1, 0, 0, 1);
                 if (ratio < 0) {
                     ratio = 0;
                 }
-                BorderColor.y = BorderColor.z = ratio;
 
                 int phase = (int)(BossNormalTimer / (timeleft / 5));
                 float wait = phase * (timeleft / 5);
 
                 if (warningSphere != null) {
-                    warningSphere.Contract((5 - (int)(BossNormalTimer / (timeleft / 5))),
+                    warningSphere.Contract((5 - phase),
                                             1 - ((BossNormalTimer - wait) / (timeleft / 5)), ratio);
                 }
             }

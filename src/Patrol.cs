@@ -204,7 +204,7 @@ public class Patrol : MonoBehaviour
                 float wait = phase * (cooldown / 5.0f);
                 if (scalingattackwarning != null && shoottimer != 0.0f)
                 {
-                    scalingattackwarning.Contract((5 - (int)(shoottimer / (cooldown / 5.0f))), 1.0f - ((shoottimer - wait) / (cooldown / 5.0f)), t);
+                    scalingattackwarning.Contract((5 - phase), 1.0f - ((shoottimer - wait) / (cooldown / 5.0f)), t);
                 }
             }
             shoottimer -= Time.deltaTime;
