@@ -294,15 +294,15 @@ public class BossLogic : MonoBehaviour {
 
         for (int i = 0; i < Points.Count; i++) {
             Vector3 tmp = new Vector3(0, 1.5f, 0);
-            GameObject tmp1 = (GameObject)Instantiate(
+            GameObject node = (GameObject)Instantiate(
                 bossAttack2Node, Points[i].transform.position + tmp, Quaternion.identity);
-            tmp1.AddComponent<DestroyOnCollide>();
-            SpawnObjects sb = tmp1.AddComponent<SpawnObjects>();
+            node.AddComponent<DestroyOnCollide>();
+            SpawnObjects sb = node.AddComponent<SpawnObjects>();
             sb.targetToMoveTo = attack2.gameObject;
             sb.objToSpawn = objtospawn;
             sb.interval = 0.3f;
             sb.speed = 5;
-            BulletList.Add(tmp1);
+            BulletList.Add(node);
         }
 	}
 

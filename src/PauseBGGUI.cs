@@ -126,16 +126,16 @@ public class PauseBGGUI : MonoBehaviour {
         Fade = false;
 
         //buttons
-        PauseButtonsGUI pbg1 = resume.GetComponent<PauseButtonsGUI>();
-        pbg1.Appear();
-        pbg1 = restart.GetComponent<PauseButtonsGUI>();
-        pbg1.Appear();
-        pbg1 = options.GetComponent<PauseButtonsGUI>();
-        pbg1.Appear();
-        pbg1 = help.GetComponent<PauseButtonsGUI>();
-        pbg1.Appear();
-        pbg1 = exit.GetComponent<PauseButtonsGUI>();
-        pbg1.Appear();
+        PauseButtonsGUI button = resume.GetComponent<PauseButtonsGUI>();
+        button.Appear();
+        button = restart.GetComponent<PauseButtonsGUI>();
+        button.Appear();
+        button = options.GetComponent<PauseButtonsGUI>();
+        button.Appear();
+        button = help.GetComponent<PauseButtonsGUI>();
+        button.Appear();
+        button = exit.GetComponent<PauseButtonsGUI>();
+        button.Appear();
 
         this.transform.SetSiblingIndex(0);
     }
@@ -152,46 +152,46 @@ public class PauseBGGUI : MonoBehaviour {
 		Fade = true;
 
         //buttons
-        PauseButtonsGUI pbg1 = resume.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = restart.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = options.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = help.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = exit.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = back.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = fullscreen.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = yes.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
-        pbg1 = no.GetComponent<PauseButtonsGUI>();
-        pbg1.Disappear();
+        PauseButtonsGUI button = resume.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = restart.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = options.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = help.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = exit.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = back.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = fullscreen.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = yes.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
+        button = no.GetComponent<PauseButtonsGUI>();
+        button.Disappear();
 
         //images
-        PauseImageGUI pim1 = howtoplay.GetComponent<PauseImageGUI>();
-        pim1.Disappear();
-        pim1 = rusure.GetComponent<PauseImageGUI>();
-        pim1.Disappear();
-        pim1 = volminus.GetComponent<PauseImageGUI>();
-        pim1.Disappear();
-        pim1 = volplus.GetComponent<PauseImageGUI>();
-        pim1.Disappear();
-        pim1 = fullscreenimage.GetComponent<PauseImageGUI>();
-        pim1.Disappear();
-        pim1 = volumeimage.GetComponent<PauseImageGUI>();
-        pim1.Disappear();
+        PauseImageGUI image = howtoplay.GetComponent<PauseImageGUI>();
+        image.Disappear();
+        image = rusure.GetComponent<PauseImageGUI>();
+        image.Disappear();
+        image = volminus.GetComponent<PauseImageGUI>();
+        image.Disappear();
+        image = volplus.GetComponent<PauseImageGUI>();
+        image.Disappear();
+        image = fullscreenimage.GetComponent<PauseImageGUI>();
+        image.Disappear();
+        image = volumeimage.GetComponent<PauseImageGUI>();
+        image.Disappear();
 
         //background
-        PauseBGsmallGUI pbgs1 = HELPBG.GetComponent<PauseBGsmallGUI>();
-        pbgs1.Disappear();
-        pbgs1 = EXITBG.GetComponent<PauseBGsmallGUI>();
-        pbgs1.Disappear();
-        pbgs1 = OPTIONBG.GetComponent<PauseBGsmallGUI>();
-        pbgs1.Disappear();
+        PauseBGsmallGUI background = HELPBG.GetComponent<PauseBGsmallGUI>();
+        background.Disappear();
+        background = EXITBG.GetComponent<PauseBGsmallGUI>();
+        background.Disappear();
+        background = OPTIONBG.GetComponent<PauseBGsmallGUI>();
+        background.Disappear();
         //volume
         GUIVolume gv = volbar.GetComponent<GUIVolume>();
         gv.Disappear();
