@@ -159,8 +159,7 @@ public class BossStateMachine : MonoBehaviour {
 
                 counter++;
 
-                Vector3 tmp = transform.position;
-                tmp = Player.transform.position - tmp;
+                Vector3 tmp = Player.transform.position - transform.position;
                 transform.forward = tmp.normalized;
                 Boss.BurstShots = Random.Range(3, 5);
                 Boss.StandardAttack(Player, bulletToSpawn);
